@@ -1,0 +1,49 @@
+namespace OutlookBatchMigration
+{
+    /// <summary>
+    /// Licence record; every field, including dates and file-type switches, is held as a string.
+    /// </summary>
+    public class Lisense
+    {
+        public string Product { get; set; }
+        public string Plan { get; set; }
+        public string email_id { get; set; }
+        public string machine_id { get; set; }
+        public string serial_no { get; set; }
+        public string start_date { get; set; }
+        public string expire_date { get; set; }
+        public string signature { get; set; }
+        public string STATUS { get; set;}
+        public string OffLineKey { get; set; }
+        public string pd_type { get; set; }
+        /// <summary>
+        /// The fileSupport* fields each hold a per-format switch as text, not as a bool.
+        /// </summary>
+        public string fileSupportEDB { get; set; }
+        public string fileSupportOST { get; set; }
+        public string fileSupportPST { get; set; }
+        public string fileSupportNSF { get; set; }
+        public string fileSupportMBOX { get; set; }
+        public string fileSupportEML { get; set; }
+        public string fileSupportMSG { get; set; }
+    }
+    /// <summary>
+    /// Product details and links, all held as plain strings.
+    /// </summary>
+    public class Product
+    {
+        public string pd_title { get; set; }
+        public string pd_version { get; set; }
+        public string pd_buyurl { get; set; }
+        public string pd_sales { get; set; }
+        public string pd_support { get; set; }
+        public string pd_helpurl { get; set; }
+        public string pd_support_url { get; set; }
+        public string pd_about_url { get; set; }
+        public string pd_contact_url { get; set; }
+        public string pd_demo_url { get; set; }
+        public string productCode { get; set; }
+        public string copyright { get; set; }
+        public string company { get; set; }
+    }
+}
