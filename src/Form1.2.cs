@@ -23,8 +23,7 @@ using Aspose.Email.Storage.Pst;
 
 using Microsoft.Exchange.WebServices.Data;
 using Microsoft.Identity.Client;
-using Microsoft.Exchange.WebServices.Auth;
-using Microsoft.Exchange.WebServices.Auth.Validation;
+using Exchange_Outlook_Migration_Tool.Office365_API;
 
 using System.Threading;
 using System.Net.Http;
@@ -679,7 +678,7 @@ namespace OutlookBatchMigration
             regKey = Registry.CurrentUser.CreateSubKey(RegLocation);
             regKey.SetValue("productInfo", keydata, RegistryValueKind.String);
         }
-        private void Write(string keydata)
+        internal void Write(string keydata)
         {
             RegistryKey regKey = null;
             regKey = Registry.CurrentUser.CreateSubKey(RegLocation);

@@ -18,10 +18,6 @@ namespace OutlookBatchMigration
 {
     public partial class Form1 : Form
     {
-        PersonalStorage personalStorage;
-        SQLiteConnection sqlite_conn;
-        List<clsFolderList> FolderList;
-        string SERVER = string.Empty;
         /// <summary>
         /// Fills FolderList with every folder under the store's root, in depth-first order.
         /// FolderList must already be created by the caller, and entries are appended without
@@ -125,6 +121,18 @@ namespace OutlookBatchMigration
             {
 
             }
+        }
+        /// <summary>
+        /// Reads one source file's folders through RootFolderData, for the mapping dialog.
+        /// </summary>
+        public List<clsFolderList> GetFileFolderList(string filePath)
+        {
+            FolderList = new List<clsFolderList>();
+            using (PersonalStorage storage = PersonalStorage.FromFile(filePath))
+            {
+                RootFolderData(storage);
+            }
+            return FolderList;
         }
         /// <summary>
         /// Returns the number of rows the query yields. It returns 0 for a null connection, an

@@ -2,7 +2,7 @@ using Aspose.Email;
 using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;
 using BrightIdeasSoftware;
-using MetroFramework.Controls;
+using Exchange_Outlook_Migration_Tool.Office365_API;
 using Microsoft.Exchange.WebServices.Data;
 using Microsoft.Identity.Client;
 using Microsoft.IdentityModel.Tokens;

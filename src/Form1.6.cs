@@ -11,7 +11,8 @@ using Microsoft.Identity.Client;
 using Microsoft.IdentityModel.Tokens;
 using System.IdentityModel.Tokens.Jwt;
 using System.Net.Http.Headers;
-using static Microsoft.Exchange.WebServices.Autodiscover.AutodiscoverService;
+using Exchange_Outlook_BatchMigration_Tool;
+using Exchange_Outlook_Migration_Tool;
 using Aspose.Email;
 
 namespace OutlookBatchMigration

@@ -4,7 +4,6 @@ using Exchange_Outlook_BatchMigration_Tool;
 using Exchange_Outlook_Migration_Tool;
 using Exchange_Outlook_Migration_Tool.LisenceManagement;
 using Exchange_Outlook_Migration_Tool.Office365_API;
-using Exchange_Outlook_Migration_Tool.Task_Scheduler;
 using Microsoft.Exchange.WebServices.Data;
 using System;
 using System.Collections.Generic;
