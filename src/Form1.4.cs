@@ -26,7 +26,7 @@ namespace OutlookBatchMigration
 {
 	public partial class Form1 : Form
 	{
-		private async void LoadData(object sender, DoWorkEventArgs doWorkEventArgs)
+		private void LoadData(object sender, DoWorkEventArgs doWorkEventArgs)
 		{
 			string SourceOSTPath = "";
 			string JOBNAME = textBox1.Text;
@@ -107,8 +107,8 @@ namespace OutlookBatchMigration
 							sQLiteCommand2.Parameters.AddWithValue("@skipEmpty", sourceFileListDatum.skipempty.ToString());
 							sQLiteCommand2.Parameters.AddWithValue("@applyFilter", sourceFileListDatum.applyfilter.ToString());
 							sQLiteCommand2.Parameters.AddWithValue("@dateFilter", sourceFileListDatum.datefilter.ToString());
-							sQLiteCommand2.Parameters.AddWithValue("@startDate", sourceFileListDatum.clsDateFiler.startdate.ToString());
-							sQLiteCommand2.Parameters.AddWithValue("@endDate", sourceFileListDatum.clsDateFiler.enddate.ToString());
+							sQLiteCommand2.Parameters.AddWithValue("@startDate", sourceFileListDatum.clsDateFiler?.startdate.ToString() ?? "");
+							sQLiteCommand2.Parameters.AddWithValue("@endDate", sourceFileListDatum.clsDateFiler?.enddate.ToString() ?? "");
 							sQLiteCommand2.ExecuteNonQuery();
 						}
 						else
