@@ -153,9 +153,8 @@ namespace OutlookBatchMigration
         {
             FileStream fs = null;
             // The file goes to the root of the startup drive, named after the job; with a startup
-            // path of C:\Tools the root is C:\ and the file is C:\\Job1.html, which Windows
-            // accepts.
-            string filepath = Path.GetPathRoot(Application.StartupPath) + "\\" + JOBNAME + ".html";
+            // path of C:\Tools the file is C:\Job1.html, the same file Form1's report writes.
+            string filepath = Path.Combine(Path.GetPathRoot(Application.StartupPath), JOBNAME + ".html");
             try
             {
                 // The old report is removed first so no tail from a longer earlier file survives;

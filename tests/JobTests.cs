@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using BrightIdeasSoftware;
+using Xunit;
+
+namespace OutlookBatchMigration.Tests
+{
+    public class JobTests
+    {
+        [Fact]
+        public void SaveJob_WritesTheJobItsFilesAndMailboxes_OnceOnly()
+        {
+            using (App app = new App("admin@contoso.example", "ann@contoso.example", "bob@contoso.example"))
+            {
+                app.SignIn("admin@contoso.example", administrator: true);
+                sourceFileList file = app.AddPst("ann@contoso.example.pst", "");
+                string job = app.Get<TextBox>("textBox1").Text;
+
+                app.Click("button9_Click");
+                app.Click("button9_Click");
+
+                Assert.Equal(1, app.Rows("select * from JOB where JOBNAME=@p0", job).Rows.Count);
+                DataTable mapping = app.Rows("select * from MAPPINGTABLE where JOBNAME=@p0", job);
+                Assert.Equal(1, mapping.Rows.Count);
+                Assert.Equal(file.FilePath.Replace(".", "").Replace("@", ""), mapping.Rows[0]["PSTFILE"]);
+                Assert.Equal("ann@contoso.example", mapping.Rows[0]["MAILBOXNAME"]);
+                Assert.Equal(3, app.Rows("select * from SERVERMAILBOXLIST where JOBNAME=@p0", job).Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void OpenPendingJob_ListsOnlyTheUsersJobs_AndLoadsTheChosenOne()
+        {
+            using (App app = new App("ann@contoso.example"))
+            {
+                app.SignIn("ann@contoso.example");
+                app.Rows("insert into JOB(JOBNAME,JOBSTATUS,LOGINUSERNAME) values('JOBA','PENDING',@p0),('JOBB','PENDING',@p1)", "ann@contoso.example", "bob@contoso.example");
+                app.Rows("insert into MAPPINGTABLE(JOBNAME,PSTFILE,MAILBOXNAME,STATUS,skipempty,applyfilter,datefilter) values"
+                    + "('JOBA','/data/apst',@p0,'PENDING','False','True','False'),('JOBA','/data/bpst',@p0,'COMPLETED','True','False','False')", "ann@contoso.example");
+                app.Rows("insert into FOLDERLIST(JOBNAME,PSTFILE,FOLDERPATH,ItemCount,folderFilter,STATUS) values"
+                    + "('JOBA','/data/apst','Inbox','4','True','PENDING'),('JOBA','/data/apst','Inbox\\Old','2','False','PENDING')");
+                List<string> listed = null;
+                Dialogs.WhenShown<LoadingExistDataTabel>(d => Priv.Get<ObjectListView>(d, "objectListView1").Items.Count > 0, dialog =>
+                {
+                    ObjectListView jobs = Priv.Get<ObjectListView>(dialog, "objectListView1");
+                    listed = jobs.Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
+                    jobs.Items[0].Selected = true;
+                    Priv.Click(dialog, "buttonNext_Click");
+                });
+
+                app.Click("button12_Click");
+
+                Assert.Equal(new[] { "JOBA" }, listed);
+                Assert.Equal("JOBA", app.Get<TextBox>("textBox1").Text);
+                List<sourceFileList> files = app.Get<List<sourceFileList>>("sourceFileListData");
+                Assert.Equal(new[] { "/data/apst", "/data/bpst" }, files.Select(f => f.FilePath));
+                Assert.Equal(2, app.Get<ObjectListView>("objectListView1").Items.Count);
+                Assert.Equal("COMPLETED", files[1].Status);
+                Assert.False(files[0].skipempty);
+                Assert.True(files[0].applyfilter);
+                Assert.Equal(new[] { "Inbox", "Inbox\\Old" }, files[0].Folder.Select(f => f.folderPath));
+                Assert.Equal(new[] { true, false }, files[0].Folder.Select(f => f.folderFilter));
+                Assert.Null(files[1].Folder);
+            }
+        }
+
+        [Fact]
+        public void Reports_HoldEverySectionWithTheJobsRows()
+        {
+            using (App app = new App())
+            {
+                string job = app.Get<TextBox>("textBox1").Text;
+                string report = "/" + job + ".html";
+                app.Rows("insert into JOB(JOBNAME,JOBSTATUS,LOGINUSERNAME) values(@p0,'COMPLETED','ann')", job);
+                app.Rows("insert into MAPPINGTABLE(JOBNAME,PSTFILE,MAILBOXNAME,STATUS) values(@p0,'/data/apst','ann','COMPLETED')", job);
+                app.Rows("insert into FOLDERLIST(JOBNAME,PSTFILE,FOLDERPATH,ItemCount,STATUS) values(@p0,'/data/apst','R&D','3','COMPLETED')", job);
+                app.Rows("insert into SAVELOG(JOBNAME,PSTPATH,FOLDERPATH,TotalCount,SavedCount,STATUS,MAILBOXNAME) values(@p0,'/data/apst','R&D','3','3','Success','ann')", job);
+                app.Rows("insert into SERVERMAILBOXLIST(JOBNAME,MAILBOX) values(@p0,'ann')", job);
+                string[] sections = { "Office365 Migration Job : " + job, "MAPPING TABLE LIST", "MAPPING TABLE FOLDER LIST", "MIGRATION LOGS", "MAILBOX LIST -SERVER LOGIN USER" };
+                try
+                {
+                    // Opening the written file is left to the desktop, which Mono cannot reach.
+                    Assert.ThrowsAny<Exception>(() => app.Call("GenrateReport", job));
+                    string html = File.ReadAllText(report);
+                    Assert.All(sections, s => Assert.Contains("<h2>" + s + "</h2>", html));
+                    Assert.Contains("<td >R&amp;D</td>", html);
+                    Assert.Contains("<td >Success</td>", html);
+
+                    using (LoadingExistDataTabel dialog = new LoadingExistDataTabel())
+                    {
+                        dialog.sqlite_conn = app.Get<SQLiteConnection>("sqlite_conn");
+                        Assert.ThrowsAny<Exception>(() => Priv.Call(dialog, "GenrateReport", job));
+                    }
+                    html = File.ReadAllText(report);
+                    Assert.All(sections, s => Assert.Contains("<h2>" + s + "</h2>", html));
+                    Assert.Contains("<td >R&D</td>", html);
+                    Assert.Contains("<td >ann</td>", html);
+                }
+                finally
+                {
+                    File.Delete(report);
+                }
+            }
+        }
+
+        [Fact]
+        public void CopyJobId_PutsTheJobIdOnTheClipboard()
+        {
+            using (App app = new App())
+            {
+                app.Click("button13_Click_1");
+
+                Assert.Equal(app.Get<TextBox>("textBox1").Text, Clipboard.GetText());
+            }
+        }
+    }
+}
