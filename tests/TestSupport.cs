@@ -110,12 +110,14 @@ namespace OutlookBatchMigration.Tests
         /// </summary>
         public void Import(Func<bool> whileRunning = null)
         {
+            // The report is written last, once the buttons are given back.
+            string report = "/" + Get<TextBox>("textBox1").Text + ".html";
             using (Dialogs.AnswerMessageBoxes())
             {
                 Click("button11_Click");
-                Pump(() => (whileRunning == null || whileRunning()) && !Get<bool>("process_running") && Get<Button>("button11").Enabled, 120);
+                Pump(() => (whileRunning == null || whileRunning()) && File.Exists(report) && Get<Button>("button11").Enabled, 120);
             }
-            File.Delete("/" + Get<TextBox>("textBox1").Text + ".html");
+            File.Delete(report);
         }
 
         public DataTable Rows(string sql, params object[] values)
