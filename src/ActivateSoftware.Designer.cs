@@ -97,6 +97,7 @@ namespace Exchange_Outlook_Migration_Tool.LisenceManagement
             // ActivateSoftware
             // 
             this.AcceptButton = this.buttonActivate;
+            this.CancelButton = this.buttonCancel;
             this.BackColor = System.Drawing.Color.WhiteSmoke;
             this.ClientSize = new System.Drawing.Size(420, 200);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;

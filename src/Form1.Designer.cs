@@ -738,7 +738,7 @@ namespace OutlookBatchMigration
             // 
             this.label12.AutoSize = true;
             this.label12.Location = new System.Drawing.Point(600, 213);
-            this.label12.Text = "MFA sign-in only:";
+            this.label12.Text = "Modern authentication:";
             this.label12.Name = "label12";
             // 
             // label14

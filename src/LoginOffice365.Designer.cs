@@ -126,6 +126,7 @@ namespace Exchange_Outlook_Migration_Tool
             // LoginOffice365
             // 
             this.AcceptButton = this.buttonLogin;
+            this.CancelButton = this.buttonCancel;
             this.BackColor = System.Drawing.Color.WhiteSmoke;
             this.ClientSize = new System.Drawing.Size(400, 265);
             this.Controls.Add(this.buttonCancel);

@@ -114,6 +114,7 @@ namespace Exchange_Outlook_BatchMigration_Tool
             this.dateTimePickerFrom.Location = new System.Drawing.Point(160, 323);
             this.dateTimePickerFrom.Size = new System.Drawing.Size(130, 20);
             this.dateTimePickerFrom.TabIndex = 5;
+            this.dateTimePickerFrom.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this.dateTimePickerFrom.Name = "dateTimePickerFrom";
             // 
             // label4
@@ -128,6 +129,7 @@ namespace Exchange_Outlook_BatchMigration_Tool
             this.dateTimePickerTo.Location = new System.Drawing.Point(330, 323);
             this.dateTimePickerTo.Size = new System.Drawing.Size(130, 20);
             this.dateTimePickerTo.TabIndex = 6;
+            this.dateTimePickerTo.Format = System.Windows.Forms.DateTimePickerFormat.Short;
             this.dateTimePickerTo.Name = "dateTimePickerTo";
             // 
             // buttonSave
@@ -159,6 +161,7 @@ namespace Exchange_Outlook_BatchMigration_Tool
             // Mapping
             // 
             this.AcceptButton = this.buttonSave;
+            this.CancelButton = this.buttonCancel;
             this.BackColor = System.Drawing.Color.WhiteSmoke;
             this.ClientSize = new System.Drawing.Size(520, 415);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;

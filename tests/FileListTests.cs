@@ -53,14 +53,13 @@ namespace OutlookBatchMigration.Tests
                 app.Click("button5_Click");
 
                 Assert.Single(data);
-                Assert.Equal(1, list.Items.Count);
-                Assert.EndsWith("b.pst", list.Items[0].Text);
+                Assert.EndsWith("b.pst", Assert.Single(list.Items.Cast<ListViewItem>()).Text);
                 Assert.True(app.Get<Panel>("panel6").Enabled);
 
                 app.Click("button4_Click");
 
                 Assert.Empty(app.Get<List<sourceFileList>>("sourceFileListData"));
-                Assert.Equal(0, list.Items.Count);
+                Assert.Empty(list.Items);
                 Assert.False(app.Get<Panel>("panel6").Enabled);
             }
         }
