@@ -81,19 +81,9 @@ namespace OutlookBatchMigration
 				{
 					try
 					{
+						// The path itself is the PSTFILE and PSTPATH key in every table, here and
+						// in the upload loop below.
 						string filePath = sourceFileListDatum.FilePath;
-						filePath = filePath.Replace("@", "");
-						filePath = filePath.Replace("<", "");
-						filePath = filePath.Replace(">", "");
-						filePath = filePath.Replace("|", "");
-						filePath = filePath.Replace("!", "");
-						filePath = filePath.Replace(":", "");
-						// This stripped form of the path, not FilePath itself, is the PSTFILE and
-						// PSTPATH key in every table. The upload loop must build filePath2 the
-						// same way, or its status updates will match no rows.
-						filePath = filePath.Replace(".", "");
-						filePath = filePath.Replace("*", "");
-						filePath = filePath.Replace(".", "");
 						// The existing unfinished mapping is updated with only the mailbox. The
 						// filter and date settings stored on the first insert are kept.
 						if (sqlRecordCount(sqlite_conn, "select * from MAPPINGTABLE where JOBNAME='" + EscapeSqlLiteral(JOBNAME) + "' and PSTFILE='" + EscapeSqlLiteral(filePath) + "' and STATUS !='COMPLETED'") == 0)
@@ -185,19 +175,6 @@ namespace OutlookBatchMigration
 					// A new O365_Lib is built per file because each file can target a different
 					// mailbox.
 					o365_Lib = new O365_Lib(exservices, _access_paramiter, currentmailbox);
-					// These replacements must stay identical to the ones in the registration loop
-					// above, so that the updates below hit the MAPPINGTABLE, FOLDERLIST and
-					// SAVELOG rows written there. For example, "C:\mail\a.pst" becomes
-					// "C\mail\apst".
-					filePath2 = filePath2.Replace("@", "");
-					filePath2 = filePath2.Replace("<", "");
-					filePath2 = filePath2.Replace(">", "");
-					filePath2 = filePath2.Replace("|", "");
-					filePath2 = filePath2.Replace("!", "");
-					filePath2 = filePath2.Replace(":", "");
-					filePath2 = filePath2.Replace(".", "");
-					filePath2 = filePath2.Replace("*", "");
-					filePath2 = filePath2.Replace(".", "");
 					process_running = true;
 					if (abort_process)
 					{

@@ -390,23 +390,12 @@ namespace OutlookBatchMigration
               
                 foreach (sourceFileList node in sourceFileListData)
                 { 
+                    // The stored PSTFILE key is the path itself; loading a job later puts it
+                    // back into FilePath.
                     String pstfile = node.FilePath;
-                    // The stored PSTFILE key is the path with these characters removed, so it
-                    // differs from node.FilePath. For example, "C:\Data\a.pst" is stored as
-                    // "C\Data\apst". Loading a job later puts this stripped value back into
-                    // FilePath.
-                    pstfile = pstfile.Replace("@", "");
-                    pstfile = pstfile.Replace("<", "");
-                    pstfile = pstfile.Replace(">", "");
-                    pstfile = pstfile.Replace("|", "");
-                    pstfile = pstfile.Replace("!", "");
-                    pstfile = pstfile.Replace(":", "");
-                    pstfile = pstfile.Replace(".", "");
-                    pstfile = pstfile.Replace("*", "");
-                    pstfile = pstfile.Replace(".", "");
                     try
                     {
-                        // The same stripped key decides between insert and update. Only rows not
+                        // The same key decides between insert and update. Only rows not
                         // yet COMPLETED count, so a finished file gets a fresh row rather than an
                         // update.
                         if (sqlRecordCount(sqlite_conn, "select * from MAPPINGTABLE where JOBNAME='" + SqlText(jobname) + "' and PSTFILE='" + SqlText(pstfile) + "'and STATUS !='COMPLETED'") == 0)
@@ -419,6 +408,29 @@ namespace OutlookBatchMigration
                             myCommand.Parameters.AddWithValue("@mailbox", node.Mailbox ?? "");
                             myCommand.Parameters.AddWithValue("@status", node.Status ?? "");
                             myCommand.ExecuteNonQuery();
+                            // The new row also takes the mapping dialog's settings and folder
+                            // selection, as Start Importing stores them, so that the job opened
+                            // again imports what was chosen.
+                            SQLiteCommand settingsCommand = sqlite_conn.CreateCommand();
+                            settingsCommand.CommandText = "update MAPPINGTABLE set skipempty=@skipempty,applyfilter=@applyfilter,datefilter=@datefilter,startdate=@startdate,enddate=@enddate where ID=last_insert_rowid()";
+                            settingsCommand.Parameters.AddWithValue("@skipempty", node.skipempty.ToString());
+                            settingsCommand.Parameters.AddWithValue("@applyfilter", node.applyfilter.ToString());
+                            settingsCommand.Parameters.AddWithValue("@datefilter", node.datefilter.ToString());
+                            settingsCommand.Parameters.AddWithValue("@startdate", node.clsDateFiler?.startdate.ToString() ?? "");
+                            settingsCommand.Parameters.AddWithValue("@enddate", node.clsDateFiler?.enddate.ToString() ?? "");
+                            settingsCommand.ExecuteNonQuery();
+                            foreach (clsFolderList folder in node.Folder ?? new List<clsFolderList>())
+                            {
+                                SQLiteCommand folderCommand = sqlite_conn.CreateCommand();
+                                folderCommand.CommandText = "insert into FOLDERLIST('JOBNAME','PSTFILE','FOLDERPATH','STATUS','ItemCount','folderFilter') select @jobname,@pstfile,@folderpath,'PENDING',@itemcount,@folderfilter"
+                                    + " where not exists (select * from FOLDERLIST where JOBNAME=@jobname and PSTFILE=@pstfile and FOLDERPATH=@folderpath)";
+                                folderCommand.Parameters.AddWithValue("@jobname", jobname);
+                                folderCommand.Parameters.AddWithValue("@pstfile", pstfile);
+                                folderCommand.Parameters.AddWithValue("@folderpath", folder.folderPath ?? "");
+                                folderCommand.Parameters.AddWithValue("@itemcount", folder.itemCount.ToString());
+                                folderCommand.Parameters.AddWithValue("@folderfilter", folder.folderFilter.ToString());
+                                folderCommand.ExecuteNonQuery();
+                            }
                         }
                         else
                         {

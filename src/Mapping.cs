@@ -41,7 +41,7 @@ namespace Exchange_Outlook_BatchMigration_Tool
             folders = NodeData.Folder;
             if (folders == null)
             {
-                // A file that can't be opened, such as a job loaded with its paths stripped,
+                // A file that can't be opened, such as one moved since its job was saved,
                 // shows no folders; its mailbox can still be mapped.
                 try
                 {

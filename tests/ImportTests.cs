@@ -45,7 +45,7 @@ namespace OutlookBatchMigration.Tests
         /// <summary>
         /// Sets the file's choices as the mapping dialog saves them.
         /// </summary>
-        private static void Map(App app, sourceFileList file, bool skipempty = false, bool applyfilter = false, string untick = null, DateTime? from = null, DateTime? to = null)
+        internal static void Map(App app, sourceFileList file, bool skipempty = false, bool applyfilter = false, string untick = null, DateTime? from = null, DateTime? to = null)
         {
             file.skipempty = skipempty;
             file.applyfilter = applyfilter;

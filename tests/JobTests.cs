@@ -27,23 +27,28 @@ namespace OutlookBatchMigration.Tests
                 Assert.Equal(1, app.Rows("select * from JOB where JOBNAME=@p0", job).Rows.Count);
                 DataTable mapping = app.Rows("select * from MAPPINGTABLE where JOBNAME=@p0", job);
                 Assert.Equal(1, mapping.Rows.Count);
-                Assert.Equal(file.FilePath.Replace(".", "").Replace("@", ""), mapping.Rows[0]["PSTFILE"]);
+                Assert.Equal(file.FilePath, mapping.Rows[0]["PSTFILE"]);
                 Assert.Equal("ann@contoso.example", mapping.Rows[0]["MAILBOXNAME"]);
                 Assert.Equal(3, app.Rows("select * from SERVERMAILBOXLIST where JOBNAME=@p0", job).Rows.Count);
             }
         }
 
         [Fact]
-        public void OpenPendingJob_ListsOnlyTheUsersJobs_AndLoadsTheChosenOne()
+        public void OpenPendingJob_AfterARestart_ListsOnlyTheUsersJobs_AndImportsTheSavedFile()
         {
-            using (App app = new App("ann@contoso.example"))
+            using (App app = new App("admin@contoso.example", "mary@contoso.example"))
             {
-                app.SignIn("ann@contoso.example");
-                app.Rows("insert into JOB(JOBNAME,JOBSTATUS,LOGINUSERNAME) values('JOBA','PENDING',@p0),('JOBB','PENDING',@p1)", "ann@contoso.example", "bob@contoso.example");
-                app.Rows("insert into MAPPINGTABLE(JOBNAME,PSTFILE,MAILBOXNAME,STATUS,skipempty,applyfilter,datefilter) values"
-                    + "('JOBA','/data/apst',@p0,'PENDING','False','True','False'),('JOBA','/data/bpst',@p0,'COMPLETED','True','False','False')", "ann@contoso.example");
-                app.Rows("insert into FOLDERLIST(JOBNAME,PSTFILE,FOLDERPATH,ItemCount,folderFilter,STATUS) values"
-                    + "('JOBA','/data/apst','Inbox','4','True','PENDING'),('JOBA','/data/apst','Inbox\\Old','2','False','PENDING')");
+                app.SignIn("admin@contoso.example", administrator: true);
+                sourceFileList file = app.AddPst("mary@contoso.example.pst",
+                    "<folder name='Inbox' class='IPF.Note'><message class='IPM.Note' Subject='Hello' DeliveryTime='2024-03-01T09:30:00' Body='b' /></folder>"
+                    + "<folder name='Tasks' class='IPF.Task'><message class='IPM.Task' Subject='Send figures' /></folder>");
+                ImportTests.Map(app, file, applyfilter: true, untick: "Tasks");
+                app.Get<TextBox>("textBox1").Text = "RESUME01";
+                app.Click("button9_Click");
+                app.Rows("insert into JOB(JOBNAME,JOBSTATUS,LOGINUSERNAME) values('OTHER','PENDING','bob@contoso.example')");
+
+                app.Restart();
+                app.SignIn("admin@contoso.example", administrator: true);
                 List<string> listed = null;
                 Dialogs.WhenShown<LoadingExistDataTabel>(d => Priv.Get<ObjectListView>(d, "objectListView1").Items.Count > 0, dialog =>
                 {
@@ -52,20 +57,17 @@ namespace OutlookBatchMigration.Tests
                     jobs.Items[0].Selected = true;
                     Priv.Click(dialog, "buttonNext_Click");
                 });
-
                 app.Click("button12_Click");
 
-                Assert.Equal(new[] { "JOBA" }, listed);
-                Assert.Equal("JOBA", app.Get<TextBox>("textBox1").Text);
-                List<sourceFileList> files = app.Get<List<sourceFileList>>("sourceFileListData");
-                Assert.Equal(new[] { "/data/apst", "/data/bpst" }, files.Select(f => f.FilePath));
-                Assert.Equal(2, app.Get<ObjectListView>("objectListView1").Items.Count);
-                Assert.Equal("COMPLETED", files[1].Status);
-                Assert.False(files[0].skipempty);
-                Assert.True(files[0].applyfilter);
-                Assert.Equal(new[] { "Inbox", "Inbox\\Old" }, files[0].Folder.Select(f => f.folderPath));
-                Assert.Equal(new[] { true, false }, files[0].Folder.Select(f => f.folderFilter));
-                Assert.Null(files[1].Folder);
+                Assert.Equal(new[] { "RESUME01" }, listed);
+                Assert.Equal(file.FilePath, Assert.Single(app.Get<List<sourceFileList>>("sourceFileListData")).FilePath);
+
+                app.Import();
+
+                string root = Path.Combine(app.Store, "mary@contoso.example", "msgfolderroot");
+                Assert.Single(Directory.GetFiles(Path.Combine(root, "Inbox"), "*.xml"));
+                Assert.False(Directory.Exists(Path.Combine(root, "Tasks")));
+                Assert.Equal("COMPLETED", app.Rows("select STATUS from MAPPINGTABLE where JOBNAME='RESUME01'").Rows[0][0]);
             }
         }
 

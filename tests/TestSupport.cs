@@ -57,7 +57,7 @@ namespace OutlookBatchMigration.Tests
     /// </summary>
     internal sealed class App : IDisposable
     {
-        public readonly Form1 Form;
+        public Form1 Form;
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "obm-" + Guid.NewGuid().ToString("N"));
         public string Store { get { return Path.Combine(Folder, "store"); } }
 
@@ -70,6 +70,21 @@ namespace OutlookBatchMigration.Tests
             Directory.CreateDirectory(Store);
             Environment.SetEnvironmentVariable("EWS_STORE", Store);
             Directory.SetCurrentDirectory(Folder);
+            Start();
+        }
+
+        /// <summary>
+        /// Closes the program and starts it again over the same working folder and mail store.
+        /// </summary>
+        public void Restart()
+        {
+            Form.Close();
+            Form.Dispose();
+            Start();
+        }
+
+        private void Start()
+        {
             // A new process starts with the shared service of Form1.7.cs.
             typeof(Form1).GetField("exservices", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new ExchangeService());
             Form = new Form1();
