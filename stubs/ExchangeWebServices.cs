@@ -32,7 +32,6 @@ namespace Microsoft.Exchange.WebServices.Data
 
     public enum BodyType
     {
-        HTML,
         Text
     }
 
@@ -102,10 +101,7 @@ namespace Microsoft.Exchange.WebServices.Data
     {
         public WebCredentials(string user, string password)
         {
-            User = user;
         }
-
-        internal string User { get; private set; }
     }
 
     public sealed class OAuthCredentials : ExchangeCredentials
@@ -144,11 +140,6 @@ namespace Microsoft.Exchange.WebServices.Data
             this.items.AddRange(items);
         }
 
-        public int Count
-        {
-            get { return items.Count; }
-        }
-
         public IEnumerator<NameResolution> GetEnumerator()
         {
             return items.GetEnumerator();
@@ -180,19 +171,15 @@ namespace Microsoft.Exchange.WebServices.Data
         public int Timeout { get; set; }
 
         /// <summary>
-        /// The service's own mailbox: the X-AnchorMailbox header, else the WebCredentials user.
+        /// The service's own mailbox: the X-AnchorMailbox header.
         /// </summary>
         internal string OwnMailbox
         {
             get
             {
                 string anchor;
-                if (HttpHeaders.TryGetValue("X-AnchorMailbox", out anchor) && !string.IsNullOrEmpty(anchor))
-                {
-                    return anchor;
-                }
-                WebCredentials web = Credentials as WebCredentials;
-                return web != null ? web.User : null;
+                HttpHeaders.TryGetValue("X-AnchorMailbox", out anchor);
+                return anchor;
             }
         }
 
@@ -592,7 +579,7 @@ namespace Microsoft.Exchange.WebServices.Data
 
     /// <summary>
     /// A keyed set of entries on a contact, kept in the order the keys were first set. Setting
-    /// null removes the entry; reading a missing key gives null.
+    /// null removes the entry.
     /// </summary>
     public abstract class DictionaryProperty<TKey, TValue>
         where TValue : class
@@ -605,11 +592,6 @@ namespace Microsoft.Exchange.WebServices.Data
 
         public TValue this[TKey key]
         {
-            get
-            {
-                int index = IndexOf(key);
-                return index >= 0 ? entries[index].Value : null;
-            }
             set
             {
                 int index = IndexOf(key);
@@ -1078,7 +1060,7 @@ namespace Microsoft.Exchange.WebServices.Data
         {
             if (string.IsNullOrEmpty(address))
             {
-                throw new ServiceResponseException("No mailbox was named: set the X-AnchorMailbox header or use WebCredentials.");
+                throw new ServiceResponseException("No mailbox was named: set the X-AnchorMailbox header.");
             }
             string root = RootDirectory;
             string mailbox = Directory.Exists(root) ? FindChild(root, address) : null;

@@ -23,10 +23,7 @@ namespace BrightIdeasSoftware
         /// </summary>
         public enum ColumnSelectBehaviour
         {
-            None,
-            InlineMenu,
-            Submenu,
-            ModelDialog
+            Submenu
         }
 
         private readonly List<OLVColumn> allColumns = new List<OLVColumn>();

@@ -103,7 +103,9 @@ namespace Aspose.Email.Mapi
         /// <summary>
         /// Writes the message as UTF-8 text with CRLF line ends: Date (left out while
         /// DeliveryTime is unset), Subject (RFC 2047 encoded unless printable ASCII), MIME and
-        /// plain-text content headers, a blank line and the body. The path is used as given.
+        /// plain-text content headers, a blank line and the body. A message with attachments is
+        /// written as multipart/mixed instead: the text part, then one base64 part for each
+        /// attachment, named by its file name. The path is used as given.
         /// </summary>
         public void Save(string path, SaveOptions options)
         {
@@ -128,10 +130,29 @@ namespace Aspose.Email.Mapi
             }
             text.Append("Subject: ").Append(EncodeHeaderText(Subject ?? string.Empty)).Append("\r\n");
             text.Append("MIME-Version: 1.0\r\n");
+            string boundary = "=_part_" + Guid.NewGuid().ToString("N");
+            if (attachments.Count > 0)
+            {
+                text.Append("Content-Type: multipart/mixed; boundary=\"").Append(boundary).Append("\"\r\n\r\n");
+                text.Append("--").Append(boundary).Append("\r\n");
+            }
             text.Append("Content-Type: text/plain; charset=utf-8\r\n");
             text.Append("Content-Transfer-Encoding: 8bit\r\n");
             text.Append("\r\n");
             text.Append((Body ?? string.Empty).Replace("\r\n", "\n").Replace('\r', '\n').Replace("\n", "\r\n"));
+            foreach (MapiAttachment attachment in attachments)
+            {
+                string name = EncodeHeaderText((attachment.FileName ?? string.Empty).Replace("\\", "\\\\").Replace("\"", "\\\""));
+                text.Append("\r\n--").Append(boundary).Append("\r\n");
+                text.Append("Content-Type: application/octet-stream; name=\"").Append(name).Append("\"\r\n");
+                text.Append("Content-Disposition: attachment; filename=\"").Append(name).Append("\"\r\n");
+                text.Append("Content-Transfer-Encoding: base64\r\n\r\n");
+                text.Append(Convert.ToBase64String(attachment.BinaryData, Base64FormattingOptions.InsertLineBreaks));
+            }
+            if (attachments.Count > 0)
+            {
+                text.Append("\r\n--").Append(boundary).Append("--\r\n");
+            }
             File.WriteAllBytes(path, new UTF8Encoding(false).GetBytes(text.ToString()));
         }
 
@@ -395,7 +416,7 @@ namespace Aspose.Email.Storage.Pst
 
         private PersonalStorage(XElement root)
         {
-            rootFolder = new FolderInfo(this, root, null, foldersById);
+            rootFolder = new FolderInfo(root, null, foldersById);
         }
 
         public FolderInfo RootFolder
@@ -457,10 +478,6 @@ namespace Aspose.Email.Storage.Pst
             {
                 throw new ArgumentNullException(nameof(messageInfo));
             }
-            if (messageInfo.Storage != this)
-            {
-                throw new ArgumentException("The message belongs to another storage.", nameof(messageInfo));
-            }
             return MapiMessage.FromElement(messageInfo.Element);
         }
 
@@ -495,7 +512,7 @@ namespace Aspose.Email.Storage.Pst
         {
         }
 
-        internal FolderInfo(PersonalStorage storage, XElement element, FolderInfo parent, Dictionary<string, FolderInfo> index)
+        internal FolderInfo(XElement element, FolderInfo parent, Dictionary<string, FolderInfo> index)
         {
             this.parent = parent;
             name = parent == null ? RootName : (string)element.Attribute("name") ?? string.Empty;
@@ -506,11 +523,11 @@ namespace Aspose.Email.Storage.Pst
             {
                 if (child.Name == "folder")
                 {
-                    subFolders.Add(new FolderInfo(storage, child, this, index));
+                    subFolders.Add(new FolderInfo(child, this, index));
                 }
                 else if (child.Name == "message")
                 {
-                    messages.Add(new MessageInfo(storage, child));
+                    messages.Add(new MessageInfo(child));
                 }
             }
         }
@@ -558,13 +575,11 @@ namespace Aspose.Email.Storage.Pst
     /// </summary>
     public sealed class MessageInfo
     {
-        internal MessageInfo(PersonalStorage storage, XElement element)
+        internal MessageInfo(XElement element)
         {
-            Storage = storage;
             Element = element;
         }
 
-        internal PersonalStorage Storage { get; }
         internal XElement Element { get; }
     }
 

@@ -62,7 +62,7 @@ namespace OutlookBatchMigration.Tests
             {
                 sourceFileList file = app.AddPst(Mailbox + ".pst",
                     "<folder name='Inbox' class='IPF.Note'><folder name='Projects' class='IPF.Note'>"
-                    + "<message class='IPM.Note' Subject='Budget' DeliveryTime='2024-03-01T09:30:00' Body='Numbers attached.' /></folder></folder>"
+                    + "<message class='IPM.Note' Subject='Budget' DeliveryTime='2024-03-01T09:30:00' Body='Numbers attached.'><attachment FileName='figures.csv'>MSwy</attachment></message></folder></folder>"
                     + "<folder name='Contacts' class='IPF.Contact'><message class='IPM.Contact' Subject='Ann Lee' Body='Met at the fair'>"
                     + "<NameInfo DisplayName='Ann Lee' GivenName='Ann' Surname='Lee' /><ProfessionalInfo CompanyName='Fabrikam' Title='Buyer' />"
                     + "<PhysicalAddresses><WorkAddress City='Lyon' Street='1 Rue Neuve' /></PhysicalAddresses>"
@@ -85,6 +85,8 @@ namespace OutlookBatchMigration.Tests
                 string mime = Encoding.UTF8.GetString(Convert.FromBase64String(mail.Element("MimeContent").Value));
                 Assert.Contains("Subject: Budget", mime);
                 Assert.Contains("Numbers attached.", mime);
+                Assert.Contains("filename=\"figures.csv\"", mime);
+                Assert.Contains("\r\n\r\nMSwy\r\n", mime);
                 XElement contact = Items(app, "Contacts").Single().Root;
                 Assert.Equal("Ann", contact.Element("GivenName").Value);
                 Assert.Equal("Fabrikam", contact.Element("CompanyName").Value);
