@@ -174,13 +174,13 @@ namespace OutlookBatchMigration
         {
 
             FileStream aFile=null;
-            // The report goes to the root of the drive the application runs from, so a job named
-            // "Job1" started from C:\Apps gives C:\Job1.html. JOBNAME must be valid in a file
-            // name.
-            string outputPath = Path.Combine(Path.GetPathRoot(Application.StartupPath), JOBNAME + ".html");
+            // The report goes to the user's Documents folder, where a user without administrator
+            // rights may write, so a job named "Job1" gives Documents\Job1.html. JOBNAME must be
+            // valid in a file name.
+            string outputPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), JOBNAME + ".html");
             try
             {
-                // A failed delete is ignored, and the report is still written to the same path
+                // A failed delete is ignored, and the report is still written over the same path
                 // below.
                 if (File.Exists(outputPath))
                 {
@@ -193,7 +193,7 @@ namespace OutlookBatchMigration
             }
 
 
-            aFile = new FileStream(outputPath, FileMode.OpenOrCreate);
+            aFile = new FileStream(outputPath, FileMode.Create);
             using (var logFile = new StreamWriter(aFile, Encoding.UTF8, 512))
             {
                 var s = new StringBuilder();

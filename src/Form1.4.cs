@@ -130,10 +130,11 @@ namespace OutlookBatchMigration
 							else
 							{
 								SQLiteCommand sQLiteCommand5 = sqlite_conn.CreateCommand();
-								sQLiteCommand5.CommandText = "update FOLDERLIST set folderFilter=@folderFilter where JOBNAME=@jobName and PSTFILE=@pstFile and STATUS !='COMPLETED'";
+								sQLiteCommand5.CommandText = "update FOLDERLIST set folderFilter=@folderFilter where JOBNAME=@jobName and PSTFILE=@pstFile and FOLDERPATH=@folderPath and STATUS !='COMPLETED'";
 								sQLiteCommand5.Parameters.AddWithValue("@folderFilter", folder.folderFilter.ToString());
 								sQLiteCommand5.Parameters.AddWithValue("@jobName", JOBNAME);
 								sQLiteCommand5.Parameters.AddWithValue("@pstFile", filePath);
+								sQLiteCommand5.Parameters.AddWithValue("@folderPath", folder.folderPath ?? "");
 								sQLiteCommand5.ExecuteNonQuery();
 							}
 						}
@@ -188,8 +189,8 @@ namespace OutlookBatchMigration
 					}
 					SourceOSTPath = sourceFL.FilePath;
 					DestinationStoreName = sourceFL.FileName;
-					// PROCESSING is written before the file is opened. A crash leaves this value
-					// in MAPPINGTABLE, and that is not COMPLETED, so the file is retried.
+					// PROCESSING is written before the file is opened. A crash or an abort leaves
+					// this value in MAPPINGTABLE, and that is not COMPLETED, so the file is retried.
 					sourceFL.Status = "PROCESSING";
 					List<SavingTaskLog> savedLog = new List<SavingTaskLog>();
 					mailbox = sourceFL.Mailbox;
@@ -380,7 +381,10 @@ namespace OutlookBatchMigration
 														break;
 													}
 													attempt++;
-													exservices.Timeout = 800000;
+													if (exservices != null)
+													{
+														exservices.Timeout = 800000;
+													}
 													ReportingMessage("Please wait - Creating Folders", 0);
 													Thread.Sleep(9999);
 												}
@@ -638,9 +642,13 @@ namespace OutlookBatchMigration
 																{
 																}
 															}
+															// An abort leaves the folder's rows unfinished.
+															if (abort_process)
+															{
+																break;
+															}
 															// Success and COMPLETED are set after the loop
-															// whether or not it ended by abort or by the
-															// 30-message limit.
+															// whether or not it ended by the 30-message limit.
 															savingTaskLog.Status = "Success";
 															try
 															{
@@ -720,12 +728,18 @@ namespace OutlookBatchMigration
 								sourceFL.TaskLog = savedLog;
 							}
 						}
-						catch
+						catch (Exception ex)
 						{
+							errormessage = ex.Message;
 						}
 					}
-					// errormessage is set outside this method. Any non-empty value replaces the
-					// file's status, so the file is not treated as COMPLETED and will be retried.
+					else
+					{
+						errormessage = "File not found";
+					}
+					// errormessage is set when the file is missing or can't be read. Any non-empty
+					// value replaces the file's status, so the file is not treated as COMPLETED and
+					// will be retried.
 					if (!string.IsNullOrEmpty(errormessage))
 					{
 						sourceFL.Status = errormessage;
@@ -753,7 +767,7 @@ namespace OutlookBatchMigration
 						{
 						}
 					}
-					else
+					else if (!abort_process)
 					{
 						sourceFL.Status = "COMPLETED";
 						try

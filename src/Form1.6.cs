@@ -338,9 +338,11 @@ namespace OutlookBatchMigration
         /// <param name="e"></param>
         private void button13_Click_1(object sender, EventArgs e)
         {
-            // Clipboard.SetText throws when the text is empty, so this needs a job name in the
-            // box.
-            Clipboard.SetText(textBox1.Text);
+            // Clipboard.SetText throws when the text is empty, so an empty box copies nothing.
+            if (!string.IsNullOrEmpty(textBox1.Text))
+            {
+                Clipboard.SetText(textBox1.Text);
+            }
         }
 
         private void SaveJobID(String jobid)
@@ -367,6 +369,7 @@ namespace OutlookBatchMigration
             // The text box doubles as the job name, so every table row saved below is keyed by
             // whatever the user typed there.
             String jobname = textBox1.Text;
+            String saveError = null;
     
               
             if (connecting_thread == true)
@@ -385,7 +388,7 @@ namespace OutlookBatchMigration
                         myCommand_2.Parameters.AddWithValue("@username", username ?? "");
                         myCommand_2.ExecuteNonQuery();
                     }
-                    catch { }
+                    catch (Exception ex) { saveError = ex.Message; }
                 }
               
                 foreach (sourceFileList node in sourceFileListData)
@@ -444,7 +447,7 @@ namespace OutlookBatchMigration
                             myCommand.ExecuteNonQuery();
                         }
                     }
-                    catch { }
+                    catch (Exception ex) { saveError = ex.Message; }
                 }
 
 
@@ -468,7 +471,7 @@ namespace OutlookBatchMigration
                                 myCommand_2.Parameters.AddWithValue("@mailbox", mmailbox ?? "");
                                 myCommand_2.ExecuteNonQuery();
                             }
-                            catch { }
+                            catch (Exception ex) { saveError = ex.Message; }
 
 
                         }
@@ -478,8 +481,8 @@ namespace OutlookBatchMigration
                     
 
                 }
-                catch { }
-                prstatus.Text = "Successcfully Saved";
+                catch (Exception ex) { saveError = ex.Message; }
+                prstatus.Text = saveError ?? "Successcfully Saved";
 
 
             }

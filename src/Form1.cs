@@ -447,7 +447,12 @@ namespace OutlookBatchMigration
                             }
                             try
                             {
-                                PopulateFolderTreeView(directory);
+                                // A subfolder without subfolders of its own has had its files
+                                // listed above, so the walk goes down only where there are more.
+                                if (Directory.GetDirectories(directory).Length > 0)
+                                {
+                                    PopulateFolderTreeView(directory);
+                                }
                             }
                             catch (Exception ex)
                             {
@@ -464,8 +469,8 @@ namespace OutlookBatchMigration
                 }
                 else
                 {
-                    // Reached only for a folder with no subfolders. Files here are added without
-                    // mailbox matching.
+                    // Reached only when the starting folder has no subfolders. Files here are
+                    // added without mailbox matching.
                     DirectoryInfo d = new DirectoryInfo(directoryValue);
 
                     foreach (var file in d.GetFiles())

@@ -70,10 +70,10 @@ namespace OutlookBatchMigration
         {
             if (!string.IsNullOrEmpty(username))
             {
-                // Started without a completion handler, so nothing runs on the UI thread once
-                // loading ends.
+                // A failed query is shown once loading ends.
                 BackgroundWorker workerLoadData = new BackgroundWorker();
                 workerLoadData.DoWork += LoadData;
+                workerLoadData.RunWorkerCompleted += (_, arg) => { if (arg.Error != null) { MessageBox.Show(arg.Error.Message); } };
                 workerLoadData.RunWorkerAsync();
             }
         }
@@ -152,14 +152,13 @@ namespace OutlookBatchMigration
         private void GenrateReport(string JOBNAME)
         {
             FileStream fs = null;
-            // The file goes to the root of the startup drive, named after the job; with a startup
-            // path of C:\Tools the file is C:\Job1.html, the same file Form1's report writes.
-            string filepath = Path.Combine(Path.GetPathRoot(Application.StartupPath), JOBNAME + ".html");
+            // The file goes to the user's Documents folder, named after the job: Documents\Job1.html,
+            // the same file Form1's report writes.
+            string filepath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), JOBNAME + ".html");
             try
             {
-                // The old report is removed first so no tail from a longer earlier file survives;
-                // if the delete fails the error is dropped and OpenOrCreate writes over the start
-                // of that file.
+                // The old report is removed first; if the delete fails the error is dropped and
+                // Create empties that file before writing.
                 if (File.Exists(filepath))
                 {
                     File.Delete(filepath);
@@ -168,7 +167,7 @@ namespace OutlookBatchMigration
             catch
             {
             }
-            fs = new FileStream(filepath, FileMode.OpenOrCreate);
+            fs = new FileStream(filepath, FileMode.Create);
                     // The writer uses a 512-character buffer, so output is also flushed by hand
                     // after each part.
                     using (StreamWriter writer = new StreamWriter(fs,Encoding.UTF8,512))

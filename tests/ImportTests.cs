@@ -194,6 +194,24 @@ namespace OutlookBatchMigration.Tests
                 int uploaded = Directory.GetDirectories(Root(app)).Sum(d => Directory.GetFiles(d, "*.xml").Length);
                 Assert.InRange(uploaded, 1, 199);
                 Assert.Equal("COMPLETED", app.Rows("select JOBSTATUS from JOB").Rows[0][0]);
+                Assert.Equal("PROCESSING", app.Rows("select STATUS from MAPPINGTABLE").Rows[0][0]);
+                Assert.Equal("Loading", app.Rows("select STATUS from SAVELOG where FOLDERPATH='F1'").Rows[0][0]);
+            }
+        }
+
+        [Fact]
+        public void MissingOrUnreadableFile_IsNotMarkedCompleted()
+        {
+            using (App app = SignedIn())
+            {
+                File.Delete(app.AddPst(Mailbox + "-gone.pst", "<folder name='Inbox' class='IPF.Note'>" + Messages(1) + "</folder>").FilePath);
+                app.AddPst(Mailbox + "-broken.pst", "<folder name='Inbox' class='IPF.Note'>");
+
+                app.Import();
+
+                DataTable rows = app.Rows("select STATUS from MAPPINGTABLE order by ID");
+                Assert.Equal("File not found", rows.Rows[0][0]);
+                Assert.Contains("not a stand-in PST document", (string)rows.Rows[1][0]);
             }
         }
     }

@@ -30,6 +30,12 @@ namespace OutlookBatchMigration.Tests
                 Assert.Equal(file.FilePath, mapping.Rows[0]["PSTFILE"]);
                 Assert.Equal("ann@contoso.example", mapping.Rows[0]["MAILBOXNAME"]);
                 Assert.Equal(3, app.Rows("select * from SERVERMAILBOXLIST where JOBNAME=@p0", job).Rows.Count);
+                Assert.Equal("Successcfully Saved", app.Get<Label>("prstatus").Text);
+
+                app.Rows("drop table MAPPINGTABLE");
+                app.Click("button9_Click");
+
+                Assert.Contains("MAPPINGTABLE", app.Get<Label>("prstatus").Text);
             }
         }
 
@@ -68,6 +74,8 @@ namespace OutlookBatchMigration.Tests
                 Assert.Single(Directory.GetFiles(Path.Combine(root, "Inbox"), "*.xml"));
                 Assert.False(Directory.Exists(Path.Combine(root, "Tasks")));
                 Assert.Equal("COMPLETED", app.Rows("select STATUS from MAPPINGTABLE where JOBNAME='RESUME01'").Rows[0][0]);
+                DataTable folders = app.Rows("select folderFilter from FOLDERLIST where JOBNAME='RESUME01' order by ID");
+                Assert.Equal(new[] { "True", "False" }, folders.Rows.Cast<DataRow>().Select(r => (string)r[0]));
             }
         }
 
@@ -77,7 +85,7 @@ namespace OutlookBatchMigration.Tests
             using (App app = new App())
             {
                 string job = app.Get<TextBox>("textBox1").Text;
-                string report = "/" + job + ".html";
+                string report = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), job + ".html");
                 app.Rows("insert into JOB(JOBNAME,JOBSTATUS,LOGINUSERNAME) values(@p0,'COMPLETED','ann')", job);
                 app.Rows("insert into MAPPINGTABLE(JOBNAME,PSTFILE,MAILBOXNAME,STATUS) values(@p0,'/data/apst','ann','COMPLETED')", job);
                 app.Rows("insert into FOLDERLIST(JOBNAME,PSTFILE,FOLDERPATH,ItemCount,STATUS) values(@p0,'/data/apst','R&D','3','COMPLETED')", job);
@@ -115,9 +123,12 @@ namespace OutlookBatchMigration.Tests
         {
             using (App app = new App())
             {
+                string job = app.Get<TextBox>("textBox1").Text;
+                app.Click("button13_Click_1");
+                app.Get<TextBox>("textBox1").Text = "";
                 app.Click("button13_Click_1");
 
-                Assert.Equal(app.Get<TextBox>("textBox1").Text, Clipboard.GetText());
+                Assert.Equal(job, Clipboard.GetText());
             }
         }
     }

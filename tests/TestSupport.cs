@@ -126,7 +126,7 @@ namespace OutlookBatchMigration.Tests
         public void Import(Func<bool> whileRunning = null)
         {
             // The report is written last, once the buttons are given back.
-            string report = "/" + Get<TextBox>("textBox1").Text + ".html";
+            string report = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), Get<TextBox>("textBox1").Text + ".html");
             using (Dialogs.AnswerMessageBoxes())
             {
                 Click("button11_Click");
