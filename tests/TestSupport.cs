@@ -85,7 +85,7 @@ namespace OutlookBatchMigration.Tests
 
         private void Start()
         {
-            // A new process starts with the shared service of Form1.7.cs.
+            // A new process starts with the shared service of Form1.ExchangeService.cs.
             typeof(Form1).GetField("exservices", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new ExchangeService());
             Form = new Form1();
             Form.Show();
