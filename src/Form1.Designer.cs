@@ -286,7 +286,7 @@ namespace OutlookBatchMigration
             this.buttonConnect.ForeColor = System.Drawing.Color.White;
             this.buttonConnect.UseVisualStyleBackColor = false;
             this.buttonConnect.Name = "buttonConnect";
-            this.buttonConnect.Click += new System.EventHandler(this.button13_Click);
+            this.buttonConnect.Click += new System.EventHandler(this.buttonConnect_Click);
             // 
             // buttonDisconnect
             // 
@@ -550,7 +550,7 @@ namespace OutlookBatchMigration
             this.button13.ForeColor = System.Drawing.Color.White;
             this.button13.UseVisualStyleBackColor = false;
             this.button13.Name = "button13";
-            this.button13.Click += new System.EventHandler(this.button13_Click_1);
+            this.button13.Click += new System.EventHandler(this.button13_Click);
             // 
             // pictureBox5
             // 

@@ -276,7 +276,7 @@ namespace OutlookBatchMigration
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void button13_Click(object sender, EventArgs e)
+        private void buttonConnect_Click(object sender, EventArgs e)
         {
             LoginOffice365 LoginOffice365Frm = null;
             if (LoginOffice365Frm == null)
@@ -336,7 +336,7 @@ namespace OutlookBatchMigration
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void button13_Click_1(object sender, EventArgs e)
+        private void button13_Click(object sender, EventArgs e)
         {
             // Clipboard.SetText throws when the text is empty, so an empty box copies nothing.
             if (!string.IsNullOrEmpty(textBox1.Text))
@@ -490,7 +490,7 @@ namespace OutlookBatchMigration
             {
                 // When not signed in, this opens the sign-in dialog instead of saving. The save is
                 // not repeated afterwards, so the user has to click again.
-                button13_Click(null, null);
+                buttonConnect_Click(null, null);
 
             }
 
@@ -513,7 +513,7 @@ namespace OutlookBatchMigration
             {
                 // When not connected, the sign-in dialog opens first. The job picker below opens
                 // either way, after that dialog closes.
-                button13_Click(null, null);
+                buttonConnect_Click(null, null);
             }
      
                 LoadingExistDataTabel LoadingExistDataTabelFrm = null;

@@ -712,7 +712,7 @@ namespace OutlookBatchMigration
         {
         if (!connecting_thread)
             {
-                button13_Click(null, null);
+                buttonConnect_Click(null, null);
             }
             errormessage = "";
             if (sourceFileListData.Count == 0)

@@ -229,7 +229,7 @@ namespace OutlookBatchMigration
                 // attempt did not set connecting_thread.
                 if (!connecting_thread)
                 {
-                    button13_Click(null, null);
+                    buttonConnect_Click(null, null);
                 }
                 if (!connecting_thread)
                 {
@@ -289,7 +289,7 @@ namespace OutlookBatchMigration
         {
             if (!connecting_thread)
             {
-                button13_Click(null, null);
+                buttonConnect_Click(null, null);
             }
             FolderBrowserDialog dialog = new FolderBrowserDialog();
             if (dialog.ShowDialog() == DialogResult.OK)

@@ -124,9 +124,9 @@ namespace OutlookBatchMigration.Tests
             using (App app = new App())
             {
                 string job = app.Get<TextBox>("textBox1").Text;
-                app.Click("button13_Click_1");
+                app.Click("button13_Click");
                 app.Get<TextBox>("textBox1").Text = "";
-                app.Click("button13_Click_1");
+                app.Click("button13_Click");
 
                 Assert.Equal(job, Clipboard.GetText());
             }

@@ -58,7 +58,7 @@ namespace OutlookBatchMigration.Tests
                     Assert.True(dialog.Visible);
                     Priv.Click(dialog, "buttonCancel_Click");
                 });
-                app.Call("button13_Click", null, null);
+                app.Call("buttonConnect_Click", null, null);
 
                 Assert.False(app.Get<bool>("connecting_thread"));
                 Assert.Equal("Not Connected", app.Get<Label>("lbl365Connect").Text);

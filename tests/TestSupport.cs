@@ -105,7 +105,7 @@ namespace OutlookBatchMigration.Tests
                 Priv.Get<CheckBox>(dialog, "checkBoxAdmin").Checked = administrator;
                 Priv.Click(dialog, "buttonLogin_Click");
             });
-            Call("button13_Click", null, null);
+            Call("buttonConnect_Click", null, null);
         }
 
         /// <summary>
