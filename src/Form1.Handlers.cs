@@ -191,46 +191,46 @@ namespace OutlookBatchMigration
                     // after a sign-in that returned mailboxes.
                     if (currentPstData != "" && MailBoxList.Count > 0)
                     {
-                        // Click, Enter and the mapping button all call this method. The szFrm
+                        // Click, Enter and the mapping button all call this method. The mappingFrm
                         // check stops a second mapping dialog while one is open.
-                        if (szFrm == null)
+                        if (mappingFrm == null)
                         {
                             sourceFileListNode = getSourceFileNode(currentPstData);
-                                szFrm = new Mapping();
-                        szFrm.Owner = this;
+                                mappingFrm = new Mapping();
+                        mappingFrm.Owner = this;
 
 
-                        szFrm.CurrentPSTFile = currentPstData;
+                        mappingFrm.CurrentPSTFile = currentPstData;
            
-                        szFrm.OutlookMappingText  = Colvalue;
+                        mappingFrm.OutlookMappingText  = Colvalue;
 
-                        szFrm.MailBoxList = MailBoxList;
-                        szFrm.exchange_client   = exservices;
-                        szFrm.NodeData = sourceFileListNode;
+                        mappingFrm.MailBoxList = MailBoxList;
+                        mappingFrm.exchange_client   = exservices;
+                        mappingFrm.NodeData = sourceFileListNode;
                        
 
                        
-                                szFrm.StartPosition = FormStartPosition.CenterParent;
+                                mappingFrm.StartPosition = FormStartPosition.CenterParent;
 
-                                // The handler reads szFrm's results before setting szFrm to null.
+                                // The handler reads mappingFrm's results before setting mappingFrm to null.
                                 // Changes are applied only when the dialog reports changeAction.
-                                szFrm.FormClosed += (_, arg) =>
+                                mappingFrm.FormClosed += (_, arg) =>
                                 {
                                    
-                                    if (szFrm != null)
+                                    if (mappingFrm != null)
                                     {
-                                        if (szFrm.changeAction == true)
+                                        if (mappingFrm.changeAction == true)
                                         {
-                                            String CurrentPSTFile_local = szFrm.CurrentPSTFile;
+                                            String CurrentPSTFile_local = mappingFrm.CurrentPSTFile;
 
-                                            String OutlookMappingText_local = szFrm.OutlookMappingText;
+                                            String OutlookMappingText_local = mappingFrm.OutlookMappingText;
 
                                             ChangeMappingField(CurrentPSTFile_local, OutlookMappingText_local);
-                                            sourceFileListNode = szFrm.NodeData;
+                                            sourceFileListNode = mappingFrm.NodeData;
                                         }
 
                                     }
-                                    szFrm = null;
+                                    mappingFrm = null;
                                     // Re-enables this form in case the dialog or its callers
                                     // disabled it.
                                     this.Enabled = true;
@@ -239,7 +239,7 @@ namespace OutlookBatchMigration
 
                                 };
 
-                                szFrm.ShowDialog();
+                                mappingFrm.ShowDialog();
                             }
                        
 

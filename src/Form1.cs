@@ -59,7 +59,7 @@ namespace OutlookBatchMigration
         private PersonalStorage pst;
         private Aspose.Email.Storage.Pst.FolderInfo currentFolder;
         public bool archivemailbox;
-        private Mapping szFrm;
+        private Mapping mappingFrm;
         private SQLiteConnection sqlite_conn;
         private bool ews_refresh;
         private string mailboxusername = "";
