@@ -107,10 +107,10 @@ namespace OutlookBatchMigration
 
         private void objectListView1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if ((object)objectListView1 != null)
+            if (objectListView1 != null)
             {
                 OLVListItem selectedItem = objectListView1.SelectedItem;
-                if ((object)selectedItem != null)
+                if (selectedItem != null)
                 {
                     // Text of the first column, the JOBNAME column, so this is the job name.
                     this.jobName = selectedItem.Text;                    
@@ -133,10 +133,10 @@ namespace OutlookBatchMigration
 
         private void button1_Click(object sender, EventArgs e)
         {
-            if ((object)objectListView1 != null)
+            if (objectListView1 != null)
             {
                 OLVListItem selectedItem = objectListView1.SelectedItem;
-                if ((object)selectedItem != null)
+                if (selectedItem != null)
                 {
                     this.jobName = selectedItem.Text;
                     // Selecting a row also sets jobName, so Next can follow the report without
@@ -173,30 +173,30 @@ namespace OutlookBatchMigration
                     using (StreamWriter writer = new StreamWriter(fs,Encoding.UTF8,512))
                         {
                             StringBuilder msg = new StringBuilder();
-                            string mainTabs = "\t";
-                            string skipTabs = "";
+                            string tab = "\t";
+                            string pageText = "";
 
                             msg.AppendLine("<html>");
-                            msg.AppendLine(mainTabs + "<head>");
+                            msg.AppendLine(tab + "<head>");
                             // Styles and scripts come from public CDNs, so the page shows unstyled
                             // when opened offline.
-                            msg.AppendLine(mainTabs + "<link rel=\"stylesheet\" href=\"https://maxcdn.bootstrapcdn.com/bootstrap/3.3.7/css/bootstrap.min.css\">");
-                            msg.AppendLine(mainTabs + "<link rel=\"stylesheet\" href=\"https://cdnjs.cloudflare.com/ajax/libs/bootstrap-table/1.11.0/bootstrap-table.min.css\">");
-                            msg.AppendLine(mainTabs + "<script src=\"https://ajax.googleapis.com/ajax/libs/jquery/3.2.1/jquery.min.js\"></script>");
-                            msg.AppendLine(mainTabs + "<script src=\"https://maxcdn.bootstrapcdn.com/bootstrap/3.3.7/js/bootstrap.min.js\"></script>");
-                            msg.AppendLine(mainTabs + "</head>");
-                            msg.AppendLine(mainTabs + "<body>");
+                            msg.AppendLine(tab + "<link rel=\"stylesheet\" href=\"https://maxcdn.bootstrapcdn.com/bootstrap/3.3.7/css/bootstrap.min.css\">");
+                            msg.AppendLine(tab + "<link rel=\"stylesheet\" href=\"https://cdnjs.cloudflare.com/ajax/libs/bootstrap-table/1.11.0/bootstrap-table.min.css\">");
+                            msg.AppendLine(tab + "<script src=\"https://ajax.googleapis.com/ajax/libs/jquery/3.2.1/jquery.min.js\"></script>");
+                            msg.AppendLine(tab + "<script src=\"https://maxcdn.bootstrapcdn.com/bootstrap/3.3.7/js/bootstrap.min.js\"></script>");
+                            msg.AppendLine(tab + "</head>");
+                            msg.AppendLine(tab + "<body>");
 
                             // The job name is written into the page as given, with no HTML
                             // encoding.
-                            msg.AppendLine(mainTabs + "<h2>Office365 Migration Job : " + JOBNAME + "</h2>");
+                            msg.AppendLine(tab + "<h2>Office365 Migration Job : " + JOBNAME + "</h2>");
                             // The data-toggle and data-sort attributes are read by the
                             // bootstrap-table stylesheet set; the header cells repeat the column
                             // names as sort fields.
-                            msg.AppendLine(mainTabs + mainTabs + "<table class=\"table table-striped table-bordered table-striped\" data-sort-order=\"desc\"  data-toggle=\"table\" >");
+                            msg.AppendLine(tab + tab + "<table class=\"table table-striped table-bordered table-striped\" data-sort-order=\"desc\"  data-toggle=\"table\" >");
 
-                            msg.Append(mainTabs + mainTabs + mainTabs + "<thead>");
-                            msg.Append(mainTabs + mainTabs + mainTabs + "<tr>");
+                            msg.Append(tab + tab + tab + "<thead>");
+                            msg.Append(tab + tab + tab + "<tr>");
                             // These column names must match the JOB table, or the row lookup below
                             // throws.
                             foreach (string column in new[] { "JOBNAME", "JOBDATE", "JOBLASTMODIFYNAME", "JOBSTATUS", "LOGINUSERNAME" })
@@ -224,12 +224,12 @@ namespace OutlookBatchMigration
                                 }
                                 msg.AppendLine("</tr>");
                             }
-                            msg.AppendLine(mainTabs + mainTabs + "</table>");
+                            msg.AppendLine(tab + tab + "</table>");
 
-                            msg.AppendLine(mainTabs + "<h2>MAPPING TABLE LIST</h2>");
-                            msg.AppendLine(mainTabs + mainTabs + "<table class=\"table table-striped table-bordered table-striped\"  data-sort-order=\"desc\" data-toggle=\"table\"  data-sort-name=\"abc\" >");
-                            msg.Append(mainTabs + mainTabs + mainTabs + "<thead>");
-                            msg.Append(mainTabs + mainTabs + mainTabs + "<tr>");
+                            msg.AppendLine(tab + "<h2>MAPPING TABLE LIST</h2>");
+                            msg.AppendLine(tab + tab + "<table class=\"table table-striped table-bordered table-striped\"  data-sort-order=\"desc\" data-toggle=\"table\"  data-sort-name=\"abc\" >");
+                            msg.Append(tab + tab + tab + "<thead>");
+                            msg.Append(tab + tab + tab + "<tr>");
                             foreach (string column in new[] { "JOBNAME", "PSTFILE", "MAILBOXNAME", "STATUS" })
                             {
                                 msg.AppendFormat("<th data-field=\"{0}\" data-sortable=\"true\">{0}</th>", column);
@@ -254,12 +254,12 @@ namespace OutlookBatchMigration
                                 }
                                 msg.AppendLine("</tr>");
                             }
-                            msg.AppendLine(mainTabs + mainTabs + "</table>");
+                            msg.AppendLine(tab + tab + "</table>");
 
-                            msg.AppendLine(mainTabs + "<h2>MAPPING TABLE FOLDER LIST</h2>");
-                            msg.AppendLine(mainTabs + mainTabs + "<table class=\"table table-striped table-bordered table-striped\"  data-sort-order=\"desc\" data-toggle=\"table\"  data-sort-name=\"abc\" >");
-                            msg.Append(mainTabs + mainTabs + mainTabs + "<thead>");
-                            msg.Append(mainTabs + mainTabs + mainTabs + "<tr>");
+                            msg.AppendLine(tab + "<h2>MAPPING TABLE FOLDER LIST</h2>");
+                            msg.AppendLine(tab + tab + "<table class=\"table table-striped table-bordered table-striped\"  data-sort-order=\"desc\" data-toggle=\"table\"  data-sort-name=\"abc\" >");
+                            msg.Append(tab + tab + tab + "<thead>");
+                            msg.Append(tab + tab + tab + "<tr>");
                             foreach (string column in new[] { "JOBNAME", "PSTFILE", "FOLDERPATH", "ItemCount", "STATUS" })
                             {
                                 msg.AppendFormat("<th data-field=\"{0}\" data-sortable=\"true\">{0}</th>", column);
@@ -283,15 +283,15 @@ namespace OutlookBatchMigration
                                 }
                                 msg.AppendLine("</tr>");
                             }
-                            msg.AppendLine(mainTabs + mainTabs + "</table>");                            
-                            msg.AppendLine(mainTabs + "<h2>MIGRATION LOGS</h2>");
-                            msg.AppendLine(mainTabs + mainTabs + "<table class=\"table table-striped table-bordered table-striped\"  data-sort-order=\"desc\" data-toggle=\"table\"  data-sort-name=\"abc\" >");
-                            msg.Append(mainTabs + mainTabs + mainTabs + "<thead>");
-                            msg.Append(mainTabs + mainTabs + mainTabs + "<tr>");
+                            msg.AppendLine(tab + tab + "</table>");                            
+                            msg.AppendLine(tab + "<h2>MIGRATION LOGS</h2>");
+                            msg.AppendLine(tab + tab + "<table class=\"table table-striped table-bordered table-striped\"  data-sort-order=\"desc\" data-toggle=\"table\"  data-sort-name=\"abc\" >");
+                            msg.Append(tab + tab + tab + "<thead>");
+                            msg.Append(tab + tab + tab + "<tr>");
                             // Everything up to the migration log header goes out here, and the
                             // builder is restarted so that it holds only the remaining part.
-                            skipTabs = msg.ToString();
-                            writer.WriteLine(skipTabs);
+                            pageText = msg.ToString();
+                            writer.WriteLine(pageText);
                             writer.Flush();
                             msg = new StringBuilder();
                             // The log table can hold one row per folder, the longest section, so
@@ -320,11 +320,11 @@ namespace OutlookBatchMigration
                                 }
                                 msg.AppendLine("</tr>");
                             }
-                            msg.AppendLine(mainTabs + mainTabs + "</table>");
-                            msg.AppendLine(mainTabs + "<h2>MAILBOX LIST -SERVER LOGIN USER</h2>");
-                            msg.AppendLine(mainTabs + mainTabs + "<table class=\"table table-striped table-bordered table-striped\"  data-sort-order=\"desc\" data-toggle=\"table\"  data-sort-name=\"abc\" >");
-                            msg.Append(mainTabs + mainTabs + mainTabs + "<thead>");
-                            msg.Append(mainTabs + mainTabs + mainTabs + "<tr>");
+                            msg.AppendLine(tab + tab + "</table>");
+                            msg.AppendLine(tab + "<h2>MAILBOX LIST -SERVER LOGIN USER</h2>");
+                            msg.AppendLine(tab + tab + "<table class=\"table table-striped table-bordered table-striped\"  data-sort-order=\"desc\" data-toggle=\"table\"  data-sort-name=\"abc\" >");
+                            msg.Append(tab + tab + tab + "<thead>");
+                            msg.Append(tab + tab + tab + "<tr>");
                             foreach (string column in new[] { "JOBNAME", "MAILBOX"})
                             {
                                 msg.AppendFormat("<th data-field=\"{0}\" data-sortable=\"true\">{0}</th>", column);
@@ -348,14 +348,14 @@ namespace OutlookBatchMigration
                                 }
                                 msg.AppendLine("</tr>");
                             }
-                            msg.AppendLine(mainTabs + mainTabs + "</table>");
+                            msg.AppendLine(tab + tab + "</table>");
 
-                            msg.AppendLine(mainTabs + "</body>");                            
+                            msg.AppendLine(tab + "</body>");                            
                             msg.AppendLine("</html>");
                             // The second part, from the log header cells to the closing html tag,
                             // is written as one piece.
-                            skipTabs = msg.ToString();
-                            writer.WriteLine(skipTabs);
+                            pageText = msg.ToString();
+                            writer.WriteLine(pageText);
                             writer.Flush();
                             // Closing the writer also closes fs; the later fs.Close then has
                             // nothing left to release.
