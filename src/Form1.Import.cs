@@ -64,12 +64,12 @@ namespace OutlookBatchMigration
 			{
 				try
 				{
-					SQLiteCommand sQLiteCommand = sqlite_conn.CreateCommand();
-					sQLiteCommand.CommandText = "insert into JOB('JOBNAME','JOBDATE','JOBSTATUS','LOGINUSERNAME') values(@jobName,@jobDate,'PENDING',@userName)";
-					sQLiteCommand.Parameters.AddWithValue("@jobName", JOBNAME);
-					sQLiteCommand.Parameters.AddWithValue("@jobDate", DateTime.Now.ToString());
-					sQLiteCommand.Parameters.AddWithValue("@userName", username ?? "");
-					sQLiteCommand.ExecuteNonQuery();
+					SQLiteCommand command = sqlite_conn.CreateCommand();
+					command.CommandText = "insert into JOB('JOBNAME','JOBDATE','JOBSTATUS','LOGINUSERNAME') values(@jobName,@jobDate,'PENDING',@userName)";
+					command.Parameters.AddWithValue("@jobName", JOBNAME);
+					command.Parameters.AddWithValue("@jobDate", DateTime.Now.ToString());
+					command.Parameters.AddWithValue("@userName", username ?? "");
+					command.ExecuteNonQuery();
 				}
 				catch
 				{
@@ -77,40 +77,40 @@ namespace OutlookBatchMigration
 			}
 			checked
 			{
-				foreach (sourceFileList sourceFileListDatum in sourceFileListData)
+				foreach (sourceFileList sourceFL in sourceFileListData)
 				{
 					try
 					{
 						// The path itself is the PSTFILE and PSTPATH key in every table, here and
 						// in the upload loop below.
-						string filePath = sourceFileListDatum.FilePath;
+						string filePath = sourceFL.FilePath;
 						// The existing unfinished mapping is updated with only the mailbox. The
 						// filter and date settings stored on the first insert are kept.
 						if (sqlRecordCount(sqlite_conn, "select * from MAPPINGTABLE where JOBNAME='" + EscapeSqlLiteral(JOBNAME) + "' and PSTFILE='" + EscapeSqlLiteral(filePath) + "' and STATUS !='COMPLETED'") == 0)
 						{
-							SQLiteCommand sQLiteCommand2 = sqlite_conn.CreateCommand();
-							sQLiteCommand2.CommandText = "insert into MAPPINGTABLE('JOBNAME','PSTFILE','MAILBOXNAME','STATUS','skipempty','applyfilter','datefilter','startdate','enddate') values(@jobName,@pstFile,@mailbox,@status,@skipEmpty,@applyFilter,@dateFilter,@startDate,@endDate)";
-							sQLiteCommand2.Parameters.AddWithValue("@jobName", JOBNAME);
-							sQLiteCommand2.Parameters.AddWithValue("@pstFile", filePath);
-							sQLiteCommand2.Parameters.AddWithValue("@mailbox", sourceFileListDatum.Mailbox ?? "");
-							sQLiteCommand2.Parameters.AddWithValue("@status", sourceFileListDatum.Status ?? "");
-							sQLiteCommand2.Parameters.AddWithValue("@skipEmpty", sourceFileListDatum.skipempty.ToString());
-							sQLiteCommand2.Parameters.AddWithValue("@applyFilter", sourceFileListDatum.applyfilter.ToString());
-							sQLiteCommand2.Parameters.AddWithValue("@dateFilter", sourceFileListDatum.datefilter.ToString());
-							sQLiteCommand2.Parameters.AddWithValue("@startDate", sourceFileListDatum.clsDateFiler?.startdate.ToString() ?? "");
-							sQLiteCommand2.Parameters.AddWithValue("@endDate", sourceFileListDatum.clsDateFiler?.enddate.ToString() ?? "");
-							sQLiteCommand2.ExecuteNonQuery();
+							SQLiteCommand command = sqlite_conn.CreateCommand();
+							command.CommandText = "insert into MAPPINGTABLE('JOBNAME','PSTFILE','MAILBOXNAME','STATUS','skipempty','applyfilter','datefilter','startdate','enddate') values(@jobName,@pstFile,@mailbox,@status,@skipEmpty,@applyFilter,@dateFilter,@startDate,@endDate)";
+							command.Parameters.AddWithValue("@jobName", JOBNAME);
+							command.Parameters.AddWithValue("@pstFile", filePath);
+							command.Parameters.AddWithValue("@mailbox", sourceFL.Mailbox ?? "");
+							command.Parameters.AddWithValue("@status", sourceFL.Status ?? "");
+							command.Parameters.AddWithValue("@skipEmpty", sourceFL.skipempty.ToString());
+							command.Parameters.AddWithValue("@applyFilter", sourceFL.applyfilter.ToString());
+							command.Parameters.AddWithValue("@dateFilter", sourceFL.datefilter.ToString());
+							command.Parameters.AddWithValue("@startDate", sourceFL.clsDateFiler?.startdate.ToString() ?? "");
+							command.Parameters.AddWithValue("@endDate", sourceFL.clsDateFiler?.enddate.ToString() ?? "");
+							command.ExecuteNonQuery();
 						}
 						else
 						{
-							SQLiteCommand sQLiteCommand3 = sqlite_conn.CreateCommand();
-							sQLiteCommand3.CommandText = "update MAPPINGTABLE set MAILBOXNAME=@mailbox where JOBNAME=@jobName and PSTFILE=@pstFile and STATUS !='COMPLETED'";
-							sQLiteCommand3.Parameters.AddWithValue("@mailbox", sourceFileListDatum.Mailbox ?? "");
-							sQLiteCommand3.Parameters.AddWithValue("@jobName", JOBNAME);
-							sQLiteCommand3.Parameters.AddWithValue("@pstFile", filePath);
-							sQLiteCommand3.ExecuteNonQuery();
+							SQLiteCommand command = sqlite_conn.CreateCommand();
+							command.CommandText = "update MAPPINGTABLE set MAILBOXNAME=@mailbox where JOBNAME=@jobName and PSTFILE=@pstFile and STATUS !='COMPLETED'";
+							command.Parameters.AddWithValue("@mailbox", sourceFL.Mailbox ?? "");
+							command.Parameters.AddWithValue("@jobName", JOBNAME);
+							command.Parameters.AddWithValue("@pstFile", filePath);
+							command.ExecuteNonQuery();
 						}
-						FolderList = sourceFileListDatum.Folder;
+						FolderList = sourceFL.Folder;
 						foreach (clsFolderList folder in FolderList)
 						{
 							// A folder row is inserted once per job, file and path. Later runs
@@ -118,24 +118,24 @@ namespace OutlookBatchMigration
 							// recorded values.
 							if (sqlRecordCount(sqlite_conn, "select * from FOLDERLIST where JOBNAME='" + EscapeSqlLiteral(JOBNAME) + "' and PSTFILE='" + EscapeSqlLiteral(filePath) + "'and FOLDERPATH='" + EscapeSqlLiteral(folder.folderPath) + "'") == 0)
 							{
-								SQLiteCommand sQLiteCommand4 = sqlite_conn.CreateCommand();
-								sQLiteCommand4.CommandText = "insert into FOLDERLIST('JOBNAME','PSTFILE','FOLDERPATH','STATUS','ItemCount','folderFilter') values(@jobName,@pstFile,@folderPath,'PENDING',@itemCount,@folderFilter)";
-								sQLiteCommand4.Parameters.AddWithValue("@jobName", JOBNAME);
-								sQLiteCommand4.Parameters.AddWithValue("@pstFile", filePath);
-								sQLiteCommand4.Parameters.AddWithValue("@folderPath", folder.folderPath ?? "");
-								sQLiteCommand4.Parameters.AddWithValue("@itemCount", folder.itemCount.ToString());
-								sQLiteCommand4.Parameters.AddWithValue("@folderFilter", folder.folderFilter.ToString());
-								sQLiteCommand4.ExecuteNonQuery();
+								SQLiteCommand command = sqlite_conn.CreateCommand();
+								command.CommandText = "insert into FOLDERLIST('JOBNAME','PSTFILE','FOLDERPATH','STATUS','ItemCount','folderFilter') values(@jobName,@pstFile,@folderPath,'PENDING',@itemCount,@folderFilter)";
+								command.Parameters.AddWithValue("@jobName", JOBNAME);
+								command.Parameters.AddWithValue("@pstFile", filePath);
+								command.Parameters.AddWithValue("@folderPath", folder.folderPath ?? "");
+								command.Parameters.AddWithValue("@itemCount", folder.itemCount.ToString());
+								command.Parameters.AddWithValue("@folderFilter", folder.folderFilter.ToString());
+								command.ExecuteNonQuery();
 							}
 							else
 							{
-								SQLiteCommand sQLiteCommand5 = sqlite_conn.CreateCommand();
-								sQLiteCommand5.CommandText = "update FOLDERLIST set folderFilter=@folderFilter where JOBNAME=@jobName and PSTFILE=@pstFile and FOLDERPATH=@folderPath and STATUS !='COMPLETED'";
-								sQLiteCommand5.Parameters.AddWithValue("@folderFilter", folder.folderFilter.ToString());
-								sQLiteCommand5.Parameters.AddWithValue("@jobName", JOBNAME);
-								sQLiteCommand5.Parameters.AddWithValue("@pstFile", filePath);
-								sQLiteCommand5.Parameters.AddWithValue("@folderPath", folder.folderPath ?? "");
-								sQLiteCommand5.ExecuteNonQuery();
+								SQLiteCommand command = sqlite_conn.CreateCommand();
+								command.CommandText = "update FOLDERLIST set folderFilter=@folderFilter where JOBNAME=@jobName and PSTFILE=@pstFile and FOLDERPATH=@folderPath and STATUS !='COMPLETED'";
+								command.Parameters.AddWithValue("@folderFilter", folder.folderFilter.ToString());
+								command.Parameters.AddWithValue("@jobName", JOBNAME);
+								command.Parameters.AddWithValue("@pstFile", filePath);
+								command.Parameters.AddWithValue("@folderPath", folder.folderPath ?? "");
+								command.ExecuteNonQuery();
 							}
 						}
 					}
@@ -153,11 +153,11 @@ namespace OutlookBatchMigration
 						{
 							try
 							{
-								SQLiteCommand sQLiteCommand6 = sqlite_conn.CreateCommand();
-								sQLiteCommand6.CommandText = "insert into SERVERMAILBOXLIST('JOBNAME','MAILBOX') values(@jobName,@mailbox)";
-								sQLiteCommand6.Parameters.AddWithValue("@jobName", JOBNAME);
-								sQLiteCommand6.Parameters.AddWithValue("@mailbox", mailBox ?? "");
-								sQLiteCommand6.ExecuteNonQuery();
+								SQLiteCommand command = sqlite_conn.CreateCommand();
+								command.CommandText = "insert into SERVERMAILBOXLIST('JOBNAME','MAILBOX') values(@jobName,@mailbox)";
+								command.Parameters.AddWithValue("@jobName", JOBNAME);
+								command.Parameters.AddWithValue("@mailbox", mailBox ?? "");
+								command.ExecuteNonQuery();
 							}
 							catch
 							{
@@ -170,7 +170,7 @@ namespace OutlookBatchMigration
 				}
 				foreach (sourceFileList sourceFL in sourceFileListData)
 				{
-					string filePath2 = sourceFL.FilePath;
+					string filePath = sourceFL.FilePath;
 					currentmailbox = sourceFL.Mailbox;
 					_access_paramiter.currentmailbox = currentmailbox;
 					// A new O365_Lib is built per file because each file can target a different
@@ -183,7 +183,7 @@ namespace OutlookBatchMigration
 					}
 					// Files already COMPLETED from an earlier run are skipped, which lets an
 					// interrupted job resume.
-					if (!(sourceFL.Status != "COMPLETED"))
+					if (sourceFL.Status == "COMPLETED")
 					{
 						continue;
 					}
@@ -196,12 +196,12 @@ namespace OutlookBatchMigration
 					mailbox = sourceFL.Mailbox;
 					try
 					{
-						SQLiteCommand sQLiteCommand7 = sqlite_conn.CreateCommand();
-						sQLiteCommand7.CommandText = "update MAPPINGTABLE set STATUS=@status where JOBNAME=@jobName and PSTFILE=@pstFile";
-						sQLiteCommand7.Parameters.AddWithValue("@status", sourceFL.Status);
-						sQLiteCommand7.Parameters.AddWithValue("@jobName", JOBNAME);
-						sQLiteCommand7.Parameters.AddWithValue("@pstFile", filePath2);
-						sQLiteCommand7.ExecuteNonQuery();
+						SQLiteCommand command = sqlite_conn.CreateCommand();
+						command.CommandText = "update MAPPINGTABLE set STATUS=@status where JOBNAME=@jobName and PSTFILE=@pstFile";
+						command.Parameters.AddWithValue("@status", sourceFL.Status);
+						command.Parameters.AddWithValue("@jobName", JOBNAME);
+						command.Parameters.AddWithValue("@pstFile", filePath);
+						command.ExecuteNonQuery();
 					}
 					catch (Exception)
 					{
@@ -239,10 +239,10 @@ namespace OutlookBatchMigration
 								errormessage = "";
 								objectListView1.RefreshObject(sourceFL);
 							}
-							// The storage is also assigned to the personalStorage field because
+							// The storage goes into the personalStorage field because
 							// RootFolderData and the loop below read it through that field. The
 							// using block disposes it at the end of each file.
-							using (PersonalStorage personalStorage2 = (personalStorage = PersonalStorage.FromFile(SourceOSTPath)))
+							using (personalStorage = PersonalStorage.FromFile(SourceOSTPath))
 							{
 								if (abort_process)
 								{
@@ -267,13 +267,12 @@ namespace OutlookBatchMigration
 									{
 										RootFolderData(personalStorage);
 										list = FolderList;
-										FolderList = new List<clsFolderList>();
 										FolderList = sourceFL.Folder;
-										foreach (clsFolderList item in FolderList)
+										foreach (clsFolderList folder in FolderList)
 										{
 											try
 											{
-												item.folderInfo = GetFolderInfo(list, item.folderPath);
+												folder.folderInfo = GetFolderInfo(list, folder.folderPath);
 											}
 											catch
 											{
@@ -284,7 +283,7 @@ namespace OutlookBatchMigration
 									{
 									}
 								}
-								foreach (clsFolderList item2 in FolderList)
+								foreach (clsFolderList folder in FolderList)
 								{
 									try
 									{
@@ -292,7 +291,7 @@ namespace OutlookBatchMigration
 										{
 											break;
 										}
-										if (item2.folderFilter)
+										if (folder.folderFilter)
 										{
 											// Once any step has set errormessage, every later
 											// selected folder in this file is skipped. The file's
@@ -306,55 +305,55 @@ namespace OutlookBatchMigration
 											savingTaskLog.FilePath = SourceOSTPath;
 											try
 											{
-												bool flag = false;
+												bool skippedEmpty = false;
 												// This relies on the itemCount stored when the
 												// folder list was built, not on the live count.
 												// Marking the row folderFilter='False' and 'SKIPED'
 												// keeps it from being picked on a rerun.
-												if (sourceFL.skipempty && item2.itemCount == 0)
+												if (sourceFL.skipempty && folder.itemCount == 0)
 												{
 													try
 													{
-														SQLiteCommand sQLiteCommand8 = sqlite_conn.CreateCommand();
-														sQLiteCommand8.CommandText = "update FOLDERLIST set folderFilter='False',STATUS='SKIPED' where JOBNAME=@jobName and PSTFILE=@pstFile and FOLDERPATH ==@folderPath";
-														sQLiteCommand8.Parameters.AddWithValue("@jobName", JOBNAME);
-														sQLiteCommand8.Parameters.AddWithValue("@pstFile", filePath2);
-														sQLiteCommand8.Parameters.AddWithValue("@folderPath", item2.folderPath ?? "");
-														sQLiteCommand8.ExecuteNonQuery();
+														SQLiteCommand command = sqlite_conn.CreateCommand();
+														command.CommandText = "update FOLDERLIST set folderFilter='False',STATUS='SKIPED' where JOBNAME=@jobName and PSTFILE=@pstFile and FOLDERPATH ==@folderPath";
+														command.Parameters.AddWithValue("@jobName", JOBNAME);
+														command.Parameters.AddWithValue("@pstFile", filePath);
+														command.Parameters.AddWithValue("@folderPath", folder.folderPath ?? "");
+														command.ExecuteNonQuery();
 													}
 													catch
 													{
 													}
-													flag = true;
+													skippedEmpty = true;
 												}
-												if (flag)
+												if (skippedEmpty)
 												{
 													continue;
 												}
 												// If a selected path was not found in the file,
 												// folderInfo stays unset. This line then throws, and
 												// the catch below moves on to the next folder.
-												FolderInfo folderById = personalStorage.GetFolderById(item2.folderInfo.EntryId);
-												string text = item2.folderPath;
-												if (string.IsNullOrEmpty(text))
+												FolderInfo folderById = personalStorage.GetFolderById(folder.folderInfo.EntryId);
+												string folderPath = folder.folderPath;
+												if (string.IsNullOrEmpty(folderPath))
 												{
 													continue;
 												}
 												try
 												{
-													string cmdText = "select * from SAVELOG where JOBNAME='" + EscapeSqlLiteral(JOBNAME) + "' and PSTPATH =='" + EscapeSqlLiteral(filePath2) + "' and FOLDERPATH =='" + EscapeSqlLiteral(text) + "'";
+													string cmdText = "select * from SAVELOG where JOBNAME='" + EscapeSqlLiteral(JOBNAME) + "' and PSTPATH =='" + EscapeSqlLiteral(filePath) + "' and FOLDERPATH =='" + EscapeSqlLiteral(folderPath) + "'";
 													// A SAVELOG row is created only once per job, file
 													// and folder. On reruns the existing row's counts
 													// and status are overwritten.
 													if (sqlRecordCount(sqlite_conn, cmdText) == 0)
 													{
-														SQLiteCommand sQLiteCommand9 = sqlite_conn.CreateCommand();
-														sQLiteCommand9.CommandText = "insert into SAVELOG('JOBNAME','PSTPATH','FOLDERPATH','Status','MAILBOXNAME') values(@jobName,@pstFile,@folderPath,'IMPORTING',@mailbox)";
-														sQLiteCommand9.Parameters.AddWithValue("@jobName", JOBNAME);
-														sQLiteCommand9.Parameters.AddWithValue("@pstFile", filePath2);
-														sQLiteCommand9.Parameters.AddWithValue("@folderPath", text);
-														sQLiteCommand9.Parameters.AddWithValue("@mailbox", mailbox ?? "");
-														sQLiteCommand9.ExecuteNonQuery();
+														SQLiteCommand command = sqlite_conn.CreateCommand();
+														command.CommandText = "insert into SAVELOG('JOBNAME','PSTPATH','FOLDERPATH','Status','MAILBOXNAME') values(@jobName,@pstFile,@folderPath,'IMPORTING',@mailbox)";
+														command.Parameters.AddWithValue("@jobName", JOBNAME);
+														command.Parameters.AddWithValue("@pstFile", filePath);
+														command.Parameters.AddWithValue("@folderPath", folderPath);
+														command.Parameters.AddWithValue("@mailbox", mailbox ?? "");
+														command.ExecuteNonQuery();
 													}
 												}
 												catch (Exception)
@@ -374,7 +373,7 @@ namespace OutlookBatchMigration
 													// retries with the earlier value.
 													if (exservices != null)
 													{
-														o365_Lib.EWS_CurrentFolder = o365_Lib.InitFolderPathID(text, folderById.ContainerClass);
+														o365_Lib.EWS_CurrentFolder = o365_Lib.InitFolderPathID(folderPath, folderById.ContainerClass);
 													}
 													if ((o365_Lib.EWS_CurrentFolder != null) || attempt >= 5)
 													{
@@ -394,7 +393,7 @@ namespace OutlookBatchMigration
 												}
 												if (o365_Lib.EWS_CurrentFolder != null)
 												{
-													savingTaskLog.FolderPath = text;
+													savingTaskLog.FolderPath = folderPath;
 													try
 													{
 														if (prstatus.InvokeRequired)
@@ -409,13 +408,13 @@ namespace OutlookBatchMigration
 																fastObjectListView1.Items[fastObjectListView1.Items.Count - 1].EnsureVisible();
 																try
 																{
-																	SQLiteCommand sQLiteCommand12 = sqlite_conn.CreateCommand();
-																	sQLiteCommand12.CommandText = "update SAVELOG set STATUS=@status where JOBNAME=@jobName and PSTPATH ==@pstFile and FOLDERPATH ==@folderPath";
-																	sQLiteCommand12.Parameters.AddWithValue("@status", savingTaskLog.Status);
-																	sQLiteCommand12.Parameters.AddWithValue("@jobName", JOBNAME);
-																	sQLiteCommand12.Parameters.AddWithValue("@pstFile", filePath2);
-																	sQLiteCommand12.Parameters.AddWithValue("@folderPath", text);
-																	sQLiteCommand12.ExecuteNonQuery();
+																	SQLiteCommand command = sqlite_conn.CreateCommand();
+																	command.CommandText = "update SAVELOG set STATUS=@status where JOBNAME=@jobName and PSTPATH ==@pstFile and FOLDERPATH ==@folderPath";
+																	command.Parameters.AddWithValue("@status", savingTaskLog.Status);
+																	command.Parameters.AddWithValue("@jobName", JOBNAME);
+																	command.Parameters.AddWithValue("@pstFile", filePath);
+																	command.Parameters.AddWithValue("@folderPath", folderPath);
+																	command.ExecuteNonQuery();
 																}
 																catch (Exception)
 																{
@@ -432,13 +431,13 @@ namespace OutlookBatchMigration
 															fastObjectListView1.Items[fastObjectListView1.Items.Count - 1].EnsureVisible();
 															try
 															{
-																SQLiteCommand sQLiteCommand13 = sqlite_conn.CreateCommand();
-																sQLiteCommand13.CommandText = "update SAVELOG set STATUS=@status where JOBNAME=@jobName and PSTPATH ==@pstFile and FOLDERPATH ==@folderPath";
-																sQLiteCommand13.Parameters.AddWithValue("@status", savingTaskLog.Status);
-																sQLiteCommand13.Parameters.AddWithValue("@jobName", JOBNAME);
-																sQLiteCommand13.Parameters.AddWithValue("@pstFile", filePath2);
-																sQLiteCommand13.Parameters.AddWithValue("@folderPath", text);
-																sQLiteCommand13.ExecuteNonQuery();
+																SQLiteCommand command = sqlite_conn.CreateCommand();
+																command.CommandText = "update SAVELOG set STATUS=@status where JOBNAME=@jobName and PSTPATH ==@pstFile and FOLDERPATH ==@folderPath";
+																command.Parameters.AddWithValue("@status", savingTaskLog.Status);
+																command.Parameters.AddWithValue("@jobName", JOBNAME);
+																command.Parameters.AddWithValue("@pstFile", filePath);
+																command.Parameters.AddWithValue("@folderPath", folderPath);
+																command.ExecuteNonQuery();
 															}
 															catch (Exception)
 															{
@@ -458,13 +457,13 @@ namespace OutlookBatchMigration
 																prstatus.Text = "Loading Message";
 																try
 																{
-																	SQLiteCommand sQLiteCommand10 = sqlite_conn.CreateCommand();
-																	sQLiteCommand10.CommandText = "update SAVELOG set TotalCount=@totalCount where JOBNAME=@jobName and PSTPATH ==@pstFile and FOLDERPATH ==@folderPath";
-																	sQLiteCommand10.Parameters.AddWithValue("@totalCount", contents.Count.ToString());
-																	sQLiteCommand10.Parameters.AddWithValue("@jobName", JOBNAME);
-																	sQLiteCommand10.Parameters.AddWithValue("@pstFile", filePath2);
-																	sQLiteCommand10.Parameters.AddWithValue("@folderPath", text);
-																	sQLiteCommand10.ExecuteNonQuery();
+																	SQLiteCommand command = sqlite_conn.CreateCommand();
+																	command.CommandText = "update SAVELOG set TotalCount=@totalCount where JOBNAME=@jobName and PSTPATH ==@pstFile and FOLDERPATH ==@folderPath";
+																	command.Parameters.AddWithValue("@totalCount", contents.Count.ToString());
+																	command.Parameters.AddWithValue("@jobName", JOBNAME);
+																	command.Parameters.AddWithValue("@pstFile", filePath);
+																	command.Parameters.AddWithValue("@folderPath", folderPath);
+																	command.ExecuteNonQuery();
 																}
 																catch (Exception)
 																{
@@ -478,13 +477,13 @@ namespace OutlookBatchMigration
 															prstatus.Text = "Loading Message";
 															try
 															{
-																SQLiteCommand sQLiteCommand11 = sqlite_conn.CreateCommand();
-																sQLiteCommand11.CommandText = "update SAVELOG set TotalCount=@totalCount where  JOBNAME=@jobName and PSTPATH ==@pstFile and FOLDERPATH ==@folderPath";
-																sQLiteCommand11.Parameters.AddWithValue("@totalCount", contents.Count.ToString());
-																sQLiteCommand11.Parameters.AddWithValue("@jobName", JOBNAME);
-																sQLiteCommand11.Parameters.AddWithValue("@pstFile", filePath2);
-																sQLiteCommand11.Parameters.AddWithValue("@folderPath", text);
-																sQLiteCommand11.ExecuteNonQuery();
+																SQLiteCommand command = sqlite_conn.CreateCommand();
+																command.CommandText = "update SAVELOG set TotalCount=@totalCount where  JOBNAME=@jobName and PSTPATH ==@pstFile and FOLDERPATH ==@folderPath";
+																command.Parameters.AddWithValue("@totalCount", contents.Count.ToString());
+																command.Parameters.AddWithValue("@jobName", JOBNAME);
+																command.Parameters.AddWithValue("@pstFile", filePath);
+																command.Parameters.AddWithValue("@folderPath", folderPath);
+																command.ExecuteNonQuery();
 															}
 															catch (Exception)
 															{
@@ -502,24 +501,24 @@ namespace OutlookBatchMigration
 															savingTaskLog.Status = "Success";
 															try
 															{
-																SQLiteCommand sQLiteCommand14 = sqlite_conn.CreateCommand();
-																sQLiteCommand14.CommandText = "update SAVELOG set Status='Success' where JOBNAME=@jobName and PSTPATH ==@pstFile and FOLDERPATH ==@folderPath";
-																sQLiteCommand14.Parameters.AddWithValue("@jobName", JOBNAME);
-																sQLiteCommand14.Parameters.AddWithValue("@pstFile", filePath2);
-																sQLiteCommand14.Parameters.AddWithValue("@folderPath", text);
-																sQLiteCommand14.ExecuteNonQuery();
+																SQLiteCommand command = sqlite_conn.CreateCommand();
+																command.CommandText = "update SAVELOG set Status='Success' where JOBNAME=@jobName and PSTPATH ==@pstFile and FOLDERPATH ==@folderPath";
+																command.Parameters.AddWithValue("@jobName", JOBNAME);
+																command.Parameters.AddWithValue("@pstFile", filePath);
+																command.Parameters.AddWithValue("@folderPath", folderPath);
+																command.ExecuteNonQuery();
 															}
 															catch
 															{
 															}
 															try
 															{
-																SQLiteCommand sQLiteCommand15 = sqlite_conn.CreateCommand();
-																sQLiteCommand15.CommandText = "update FOLDERLIST set STATUS='COMPLETED' where JOBNAME=@jobName and PSTFILE=@pstFile and FOLDERPATH ==@folderPath";
-																sQLiteCommand15.Parameters.AddWithValue("@jobName", JOBNAME);
-																sQLiteCommand15.Parameters.AddWithValue("@pstFile", filePath2);
-																sQLiteCommand15.Parameters.AddWithValue("@folderPath", item2.folderPath ?? "");
-																sQLiteCommand15.ExecuteNonQuery();
+																SQLiteCommand command = sqlite_conn.CreateCommand();
+																command.CommandText = "update FOLDERLIST set STATUS='COMPLETED' where JOBNAME=@jobName and PSTFILE=@pstFile and FOLDERPATH ==@folderPath";
+																command.Parameters.AddWithValue("@jobName", JOBNAME);
+																command.Parameters.AddWithValue("@pstFile", filePath);
+																command.Parameters.AddWithValue("@folderPath", folder.folderPath ?? "");
+																command.ExecuteNonQuery();
 															}
 															catch
 															{
@@ -532,12 +531,11 @@ namespace OutlookBatchMigration
 															// SavedCount stored for resume display.
 															int i = 0;
 															int counter = contents.Count;
-															foreach (MessageInfo item3 in contents)
+															foreach (MessageInfo messageInfo in contents)
 															{
 																try
 																{
-																	int num = i;
-																	i = num + 1;
+																	i++;
 																	if (abort_process)
 																	{
 																		break;
@@ -551,10 +549,10 @@ namespace OutlookBatchMigration
 																	{
 																		break;
 																	}
-																	bool flag2 = false;
-																	MapiMessage message = personalStorage.ExtractMessage(item3);
+																	bool outsideDateRange = false;
+																	MapiMessage message = personalStorage.ExtractMessage(messageInfo);
 																	string status = "";
-																	int num2 = 0;
+																	int uploadAttempt = 0;
 																	// This retries the same message every 10 seconds for
 																	// as long as the status keeps matching the condition
 																	// below. There is no attempt cap here; only
@@ -568,12 +566,12 @@ namespace OutlookBatchMigration
 																		// messages visited, not messages uploaded.
 																		if (sourceFL.datefilter && !InBetween(message.DeliveryTime, sourceFL.clsDateFiler.startdate, sourceFL.clsDateFiler.enddate))
 																		{
-																			flag2 = true;
+																			outsideDateRange = true;
 																		}
 																		// Messages whose class contains "activity" are never
 																		// sent. status then stays empty, and the loop exits
 																		// on the next check.
-																		if (!flag2 && !message.MessageClass.ToLower().Contains("activity") && o365_Lib.exservices != null && o365_Lib.EWS_CurrentFolder != null)
+																		if (!outsideDateRange && !message.MessageClass.ToLower().Contains("activity") && o365_Lib.exservices != null && o365_Lib.EWS_CurrentFolder != null)
 																		{
 																			status = o365_Lib.ImportOffice365Server(message.MessageClass, message);
 																		}
@@ -581,10 +579,10 @@ namespace OutlookBatchMigration
 																		{
 																			break;
 																		}
-																		num2++;
-																		string text2 = "Please wait - uploading again - Attept - " + num2 + Environment.NewLine;
-																		text2 += status.Replace("--", Environment.NewLine);
-																		ReportingMessage(text2, i);
+																		uploadAttempt++;
+																		string retryMessage = "Please wait - uploading again - Attept - " + uploadAttempt + Environment.NewLine;
+																		retryMessage += status.Replace("--", Environment.NewLine);
+																		ReportingMessage(retryMessage, i);
 																		Thread.Sleep(10000);
 																	}
 																	// UI updates and the SavedCount write are marshalled
@@ -600,16 +598,16 @@ namespace OutlookBatchMigration
 																				progressBar1.Value = i;
 																				savingTaskLog.SavedCount = i.ToString();
 																				fastObjectListView1.RefreshObject(savingTaskLog);
-																				string text3 = status + " -- Saving Message " + i + "/" + counter + ": ( " + message.Subject + " )";
-																				prstatus.Text = text3;
-																				ReportingMessage(text3, i);
-																				SQLiteCommand sQLiteCommand16 = sqlite_conn.CreateCommand();
-																				sQLiteCommand16.CommandText = "update SAVELOG set SavedCount=@savedCount where JOBNAME=@jobName and PSTPATH ==@pstFile and FOLDERPATH ==@folderPath";
-																				sQLiteCommand16.Parameters.AddWithValue("@savedCount", i.ToString());
-																				sQLiteCommand16.Parameters.AddWithValue("@jobName", JOBNAME);
-																				sQLiteCommand16.Parameters.AddWithValue("@pstFile", filePath2);
-																				sQLiteCommand16.Parameters.AddWithValue("@folderPath", text);
-																				sQLiteCommand16.ExecuteNonQuery();
+																				string progressMessage = status + " -- Saving Message " + i + "/" + counter + ": ( " + message.Subject + " )";
+																				prstatus.Text = progressMessage;
+																				ReportingMessage(progressMessage, i);
+																				SQLiteCommand command = sqlite_conn.CreateCommand();
+																				command.CommandText = "update SAVELOG set SavedCount=@savedCount where JOBNAME=@jobName and PSTPATH ==@pstFile and FOLDERPATH ==@folderPath";
+																				command.Parameters.AddWithValue("@savedCount", i.ToString());
+																				command.Parameters.AddWithValue("@jobName", JOBNAME);
+																				command.Parameters.AddWithValue("@pstFile", filePath);
+																				command.Parameters.AddWithValue("@folderPath", folderPath);
+																				command.ExecuteNonQuery();
 																			}
 																			catch (Exception)
 																			{
@@ -622,16 +620,16 @@ namespace OutlookBatchMigration
 																		{
 																			savingTaskLog.SavedCount = i.ToString();
 																			fastObjectListView1.RefreshObject(savingTaskLog);
-																			string text4 = status + " -- Saving Message " + i + "/" + counter + ": ( " + message.Subject + " )";
-																			prstatus.Text = text4;
-																			ReportingMessage(text4, i);
-																			SQLiteCommand sQLiteCommand17 = sqlite_conn.CreateCommand();
-																			sQLiteCommand17.CommandText = "update SAVELOG set SavedCount=@savedCount where  JOBNAME=@jobName and PSTPATH ==@pstFile and FOLDERPATH ==@folderPath";
-																			sQLiteCommand17.Parameters.AddWithValue("@savedCount", i.ToString());
-																			sQLiteCommand17.Parameters.AddWithValue("@jobName", JOBNAME);
-																			sQLiteCommand17.Parameters.AddWithValue("@pstFile", filePath2);
-																			sQLiteCommand17.Parameters.AddWithValue("@folderPath", text);
-																			sQLiteCommand17.ExecuteNonQuery();
+																			string progressMessage = status + " -- Saving Message " + i + "/" + counter + ": ( " + message.Subject + " )";
+																			prstatus.Text = progressMessage;
+																			ReportingMessage(progressMessage, i);
+																			SQLiteCommand command = sqlite_conn.CreateCommand();
+																			command.CommandText = "update SAVELOG set SavedCount=@savedCount where  JOBNAME=@jobName and PSTPATH ==@pstFile and FOLDERPATH ==@folderPath";
+																			command.Parameters.AddWithValue("@savedCount", i.ToString());
+																			command.Parameters.AddWithValue("@jobName", JOBNAME);
+																			command.Parameters.AddWithValue("@pstFile", filePath);
+																			command.Parameters.AddWithValue("@folderPath", folderPath);
+																			command.ExecuteNonQuery();
 																		}
 																		catch (Exception)
 																		{
@@ -652,24 +650,24 @@ namespace OutlookBatchMigration
 															savingTaskLog.Status = "Success";
 															try
 															{
-																SQLiteCommand sQLiteCommand18 = sqlite_conn.CreateCommand();
-																sQLiteCommand18.CommandText = "update SAVELOG set Status='Success' where JOBNAME=@jobName and PSTPATH ==@pstFile and FOLDERPATH ==@folderPath";
-																sQLiteCommand18.Parameters.AddWithValue("@jobName", JOBNAME);
-																sQLiteCommand18.Parameters.AddWithValue("@pstFile", filePath2);
-																sQLiteCommand18.Parameters.AddWithValue("@folderPath", text);
-																sQLiteCommand18.ExecuteNonQuery();
+																SQLiteCommand command = sqlite_conn.CreateCommand();
+																command.CommandText = "update SAVELOG set Status='Success' where JOBNAME=@jobName and PSTPATH ==@pstFile and FOLDERPATH ==@folderPath";
+																command.Parameters.AddWithValue("@jobName", JOBNAME);
+																command.Parameters.AddWithValue("@pstFile", filePath);
+																command.Parameters.AddWithValue("@folderPath", folderPath);
+																command.ExecuteNonQuery();
 															}
 															catch
 															{
 															}
 															try
 															{
-																SQLiteCommand sQLiteCommand19 = sqlite_conn.CreateCommand();
-																sQLiteCommand19.CommandText = "update FOLDERLIST set STATUS='COMPLETED' where JOBNAME=@jobName and PSTFILE=@pstFile and FOLDERPATH ==@folderPath";
-																sQLiteCommand19.Parameters.AddWithValue("@jobName", JOBNAME);
-																sQLiteCommand19.Parameters.AddWithValue("@pstFile", filePath2);
-																sQLiteCommand19.Parameters.AddWithValue("@folderPath", item2.folderPath ?? "");
-																sQLiteCommand19.ExecuteNonQuery();
+																SQLiteCommand command = sqlite_conn.CreateCommand();
+																command.CommandText = "update FOLDERLIST set STATUS='COMPLETED' where JOBNAME=@jobName and PSTFILE=@pstFile and FOLDERPATH ==@folderPath";
+																command.Parameters.AddWithValue("@jobName", JOBNAME);
+																command.Parameters.AddWithValue("@pstFile", filePath);
+																command.Parameters.AddWithValue("@folderPath", folder.folderPath ?? "");
+																command.ExecuteNonQuery();
 															}
 															catch
 															{
@@ -710,12 +708,12 @@ namespace OutlookBatchMigration
 										// false, meaning the user deselected them.
 										try
 										{
-											SQLiteCommand sQLiteCommand20 = sqlite_conn.CreateCommand();
-											sQLiteCommand20.CommandText = "update FOLDERLIST set STATUS='SKIPED-BYUSER' where JOBNAME=@jobName and PSTFILE=@pstFile and FOLDERPATH ==@folderPath";
-											sQLiteCommand20.Parameters.AddWithValue("@jobName", JOBNAME);
-											sQLiteCommand20.Parameters.AddWithValue("@pstFile", filePath2);
-											sQLiteCommand20.Parameters.AddWithValue("@folderPath", item2.folderPath ?? "");
-											sQLiteCommand20.ExecuteNonQuery();
+											SQLiteCommand command = sqlite_conn.CreateCommand();
+											command.CommandText = "update FOLDERLIST set STATUS='SKIPED-BYUSER' where JOBNAME=@jobName and PSTFILE=@pstFile and FOLDERPATH ==@folderPath";
+											command.Parameters.AddWithValue("@jobName", JOBNAME);
+											command.Parameters.AddWithValue("@pstFile", filePath);
+											command.Parameters.AddWithValue("@folderPath", folder.folderPath ?? "");
+											command.ExecuteNonQuery();
 										}
 										catch
 										{
@@ -756,12 +754,12 @@ namespace OutlookBatchMigration
 						}
 						try
 						{
-							SQLiteCommand sQLiteCommand21 = sqlite_conn.CreateCommand();
-							sQLiteCommand21.CommandText = "update MAPPINGTABLE set STATUS=@status where JOBNAME=@jobName and PSTFILE=@pstFile";
-							sQLiteCommand21.Parameters.AddWithValue("@status", errormessage);
-							sQLiteCommand21.Parameters.AddWithValue("@jobName", JOBNAME);
-							sQLiteCommand21.Parameters.AddWithValue("@pstFile", filePath2);
-							sQLiteCommand21.ExecuteNonQuery();
+							SQLiteCommand command = sqlite_conn.CreateCommand();
+							command.CommandText = "update MAPPINGTABLE set STATUS=@status where JOBNAME=@jobName and PSTFILE=@pstFile";
+							command.Parameters.AddWithValue("@status", errormessage);
+							command.Parameters.AddWithValue("@jobName", JOBNAME);
+							command.Parameters.AddWithValue("@pstFile", filePath);
+							command.ExecuteNonQuery();
 						}
 						catch (Exception)
 						{
@@ -772,11 +770,11 @@ namespace OutlookBatchMigration
 						sourceFL.Status = "COMPLETED";
 						try
 						{
-							SQLiteCommand sQLiteCommand22 = sqlite_conn.CreateCommand();
-							sQLiteCommand22.CommandText = "update MAPPINGTABLE set STATUS='COMPLETED' where JOBNAME=@jobName and PSTFILE=@pstFile";
-							sQLiteCommand22.Parameters.AddWithValue("@jobName", JOBNAME);
-							sQLiteCommand22.Parameters.AddWithValue("@pstFile", filePath2);
-							sQLiteCommand22.ExecuteNonQuery();
+							SQLiteCommand command = sqlite_conn.CreateCommand();
+							command.CommandText = "update MAPPINGTABLE set STATUS='COMPLETED' where JOBNAME=@jobName and PSTFILE=@pstFile";
+							command.Parameters.AddWithValue("@jobName", JOBNAME);
+							command.Parameters.AddWithValue("@pstFile", filePath);
+							command.ExecuteNonQuery();
 						}
 						catch (Exception)
 						{
@@ -787,11 +785,11 @@ namespace OutlookBatchMigration
 				// status. Per-file state lives in MAPPINGTABLE.
 				try
 				{
-					SQLiteCommand sQLiteCommand23 = sqlite_conn.CreateCommand();
-					sQLiteCommand23.CommandText = "update JOB set JOBSTATUS='COMPLETED',JOBLASTMODIFYNAME=@modifiedDate where JOBNAME=@jobName";
-					sQLiteCommand23.Parameters.AddWithValue("@modifiedDate", DateTime.Now.ToString());
-					sQLiteCommand23.Parameters.AddWithValue("@jobName", JOBNAME);
-					sQLiteCommand23.ExecuteNonQuery();
+					SQLiteCommand command = sqlite_conn.CreateCommand();
+					command.CommandText = "update JOB set JOBSTATUS='COMPLETED',JOBLASTMODIFYNAME=@modifiedDate where JOBNAME=@jobName";
+					command.Parameters.AddWithValue("@modifiedDate", DateTime.Now.ToString());
+					command.Parameters.AddWithValue("@jobName", JOBNAME);
+					command.ExecuteNonQuery();
 				}
 				catch (Exception)
 				{
