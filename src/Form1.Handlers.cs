@@ -182,10 +182,10 @@ namespace OutlookBatchMigration
                 if ((this.objectListView1.SelectedItem != null))
                 {
                     
-                    String currentPstData = this.objectListView1.SelectedItem.Text.ToString();
+                    String currentPstData = this.objectListView1.SelectedItem.Text;
 
                     // Column 1 holds the mailbox currently mapped to the file.
-                    String Colvalue = this.objectListView1.SelectedItem.SubItems[1].Text.ToString();
+                    String Colvalue = this.objectListView1.SelectedItem.SubItems[1].Text;
 
                     // Mapping needs a file name and at least one mailbox, so the dialog only opens
                     // after a sign-in that returned mailboxes.

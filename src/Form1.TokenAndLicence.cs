@@ -35,7 +35,7 @@ namespace OutlookBatchMigration
         private async void RefreshTokan()
         {
             string TokanStatus = "Please wait ....";
-            double i = 0;
+            double minutesLeft = 0;
             DateTime local_time = DateTime.Now;
             if (_access_paramiter != null && _access_paramiter._login_type == "MFA")
             {
@@ -43,17 +43,16 @@ namespace OutlookBatchMigration
                 {
                     try
                     {
-                        var expire_time = _access_paramiter.session_expire_time;
                         TokanStatus = _access_paramiter.currentmailbox + " Tokan Expire Time : " + _access_paramiter.session_expire_time.LocalDateTime.ToString();
-                        i = _access_paramiter.session_expire_time.LocalDateTime.Subtract(local_time).TotalMinutes;
-                        TokanStatus = TokanStatus + " (Minute :" + i.ToString() + ")";
+                        minutesLeft = _access_paramiter.session_expire_time.LocalDateTime.Subtract(local_time).TotalMinutes;
+                        TokanStatus = TokanStatus + " (Minute :" + minutesLeft.ToString() + ")";
                     }
                     catch
                     {
                     }
                     try
                     {
-                        if (i < 10)
+                        if (minutesLeft < 10)
                         {
                             ews_refresh = true;
                             if (this.labelTokan.InvokeRequired)
@@ -165,11 +164,10 @@ namespace OutlookBatchMigration
                                     _access_paramiter.exservices.Url = new Uri(@"https://outlook.office365.com/EWS/Exchange.asmx");
                                     _access_paramiter.exservices.Credentials = new OAuthCredentials(authResult.AccessToken);
                                     _access_paramiter.exservices.HttpHeaders.Add("X-AnchorMailbox", authResult.Account.Username);
-                                    Mailbox you = new Mailbox(authResult.Account.Username);
                                     try
                                     {
                                         FolderView folderview = new FolderView(Int32.MaxValue);
-                                        var folderres = _access_paramiter.exservices.FindFolders(WellKnownFolderName.MsgFolderRoot, folderview);
+                                        _access_paramiter.exservices.FindFolders(WellKnownFolderName.MsgFolderRoot, folderview);
                                         _access_paramiter.exservices.Timeout = 900000;
                                     }
                                     catch (System.Exception ex)
@@ -200,10 +198,9 @@ namespace OutlookBatchMigration
                     }
                     try
                     {
-                        var expire_time = _access_paramiter.session_expire_time;
                         TokanStatus = _access_paramiter.currentmailbox + " Tokan Expire Time : " + _access_paramiter.session_expire_time.LocalDateTime.ToString();
-                        i = _access_paramiter.session_expire_time.LocalDateTime.Subtract(local_time).TotalMinutes;
-                        TokanStatus = TokanStatus + " (Minute :" + i.ToString() + ")";
+                        minutesLeft = _access_paramiter.session_expire_time.LocalDateTime.Subtract(local_time).TotalMinutes;
+                        TokanStatus = TokanStatus + " (Minute :" + minutesLeft.ToString() + ")";
                     }
                     catch
                     {
@@ -225,7 +222,7 @@ namespace OutlookBatchMigration
         private async void RefreshTokan(bool refresh)
         {
             string TokanStatus = "Please wait ....";
-            double i = 0;
+            double minutesLeft = 0;
             DateTime local_time = DateTime.Now;
             if (_access_paramiter != null && _access_paramiter._login_type == "MFA")
             {
@@ -342,11 +339,10 @@ namespace OutlookBatchMigration
                                     _access_paramiter.exservices.Url = new Uri(@"https://outlook.office365.com/EWS/Exchange.asmx");
                                     _access_paramiter.exservices.Credentials = new OAuthCredentials(authResult.AccessToken);
                                     _access_paramiter.exservices.HttpHeaders.Add("X-AnchorMailbox", authResult.Account.Username);
-                                    Mailbox you = new Mailbox(authResult.Account.Username);
                                     try
                                     {
                                         FolderView folderview = new FolderView(Int32.MaxValue);
-                                        var folderres = _access_paramiter.exservices.FindFolders(WellKnownFolderName.MsgFolderRoot, folderview);
+                                        _access_paramiter.exservices.FindFolders(WellKnownFolderName.MsgFolderRoot, folderview);
                                         _access_paramiter.exservices.Timeout = 900000;
                                     }
                                     catch (System.Exception ex)
@@ -377,10 +373,9 @@ namespace OutlookBatchMigration
                 }
                 try
                 {
-                    var expire_time = _access_paramiter.session_expire_time;
                     TokanStatus = _access_paramiter.currentmailbox + " Tokan Expire Time : " + _access_paramiter.session_expire_time.LocalDateTime.ToString();
-                    i = _access_paramiter.session_expire_time.LocalDateTime.Subtract(local_time).TotalMinutes;
-                    TokanStatus = TokanStatus + " (Minute :" + i.ToString() + ")";
+                    minutesLeft = _access_paramiter.session_expire_time.LocalDateTime.Subtract(local_time).TotalMinutes;
+                    TokanStatus = TokanStatus + " (Minute :" + minutesLeft.ToString() + ")";
                 }
                 catch
                 {

@@ -674,7 +674,7 @@ namespace OutlookBatchMigration
             // Trimming leaves 11 characters. '+' and '/' are swapped for characters that are
             // usable in names and paths.
             string s = Convert.ToBase64String(BitConverter.GetBytes(DateTime.Now.Ticks)).Replace('+', '_').Replace('/', '-').TrimEnd('=');
-            textBox1.Text = s.ToUpper().ToString();
+            textBox1.Text = s.ToUpper();
 
             opendatabaseconnection();
         }
@@ -806,7 +806,7 @@ namespace OutlookBatchMigration
         {
             try
             {
-                SQLiteCommand cmd = (SQLiteCommand)conn.CreateCommand();
+                SQLiteCommand cmd = conn.CreateCommand();
                 cmd.CommandText = sql;
                 cmd.ExecuteNonQuery();
             }
