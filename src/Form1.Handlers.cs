@@ -303,11 +303,11 @@ namespace OutlookBatchMigration
                         usertype = LoginOffice365Frm.usertype;
 
                         _access_paramiter = LoginOffice365Frm._access_paramiter;
-                        connecting_thread = LoginOffice365Frm.connecting_thread;
+                        connected = LoginOffice365Frm.connected;
                         MailBoxList = LoginOffice365Frm.MailBoxList;
                         // The connected UI state and the user name are applied only when the
                         // dialog reports a live connection.
-                        if (connecting_thread == true)
+                        if (connected == true)
                         {
                             lbl365Connect.Text = "Connected";
                             username = LoginOffice365Frm.username;
@@ -372,7 +372,7 @@ namespace OutlookBatchMigration
             String saveError = null;
     
               
-            if (connecting_thread == true)
+            if (connected == true)
             {
                 //insert job table
                if (sqlRecordCount(sqlite_conn, "select * from JOB where JOBNAME='" + SqlText(jobname) + "' and JOBSTATUS !='COMPLETED'") == 0)
@@ -509,7 +509,7 @@ namespace OutlookBatchMigration
         private void button12_Click(object sender, EventArgs e)
         {
 
-            if (connecting_thread == false)
+            if (connected == false)
             {
                 // When not connected, the sign-in dialog opens first. The job picker below opens
                 // either way, after that dialog closes.

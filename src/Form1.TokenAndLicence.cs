@@ -705,7 +705,7 @@ namespace OutlookBatchMigration
         }
         private void button11_Click(object sender, EventArgs e)
         {
-        if (!connecting_thread)
+        if (!connected)
             {
                 buttonConnect_Click(null, null);
             }
@@ -714,7 +714,7 @@ namespace OutlookBatchMigration
             {
                 MessageBox.Show("Please select Outlook file\n\n", pd_title); return;
             }
-            if (!connecting_thread)
+            if (!connected)
             {
                 MessageBox.Show("Please connect to office365 or live exchange server", pd_title);
                 return;

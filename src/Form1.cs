@@ -49,7 +49,7 @@ namespace OutlookBatchMigration
         private string password = "";
         private string exchange_version = "";
         private string domain_name = "";
-        private bool connecting_thread = false;
+        private bool connected = false;
         private string foldername = "";
         private string errormessage = "";
         private string usertype = "User";
@@ -226,12 +226,12 @@ namespace OutlookBatchMigration
             try
             {
                 // Tries to connect first. The second check stops the add when the connection
-                // attempt did not set connecting_thread.
-                if (!connecting_thread)
+                // attempt did not set connected.
+                if (!connected)
                 {
                     buttonConnect_Click(null, null);
                 }
-                if (!connecting_thread)
+                if (!connected)
                 {
                     return;
                 }
@@ -287,7 +287,7 @@ namespace OutlookBatchMigration
         }
         private void button6_Click(object sender, EventArgs e)
         {
-            if (!connecting_thread)
+            if (!connected)
             {
                 buttonConnect_Click(null, null);
             }

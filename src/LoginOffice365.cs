@@ -18,7 +18,7 @@ namespace Exchange_Outlook_Migration_Tool
         public ExchangeService exservices { get; set; }
         public List<string> MailBoxList { get; set; } = new List<string>();
         public string usertype { get; set; } = "User";
-        public bool connecting_thread { get; set; }
+        public bool connected { get; set; }
         public string username { get; set; } = "";
         public bool archivemailbox { get; set; }
 
@@ -75,7 +75,7 @@ namespace Exchange_Outlook_Migration_Tool
                 _access_paramiter.currentmailbox = user;
                 _access_paramiter.usertype = usertype;
                 _access_paramiter.archivemailbox = archivemailbox;
-                connecting_thread = true;
+                connected = true;
                 this.Close();
             }
             catch (Exception ex)

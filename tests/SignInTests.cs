@@ -37,7 +37,7 @@ namespace OutlookBatchMigration.Tests
             {
                 app.SignIn("ann@contoso.example");
 
-                Assert.True(app.Get<bool>("connecting_thread"));
+                Assert.True(app.Get<bool>("connected"));
                 Assert.Equal("User", app.Get<string>("usertype"));
                 Assert.Equal(new[] { "ann@contoso.example" }, app.Get<List<string>>("MailBoxList"));
                 Assert.Equal("ann@contoso.example", app.Get<Label>("login_user").Text);
@@ -60,7 +60,7 @@ namespace OutlookBatchMigration.Tests
                 });
                 app.Call("buttonConnect_Click", null, null);
 
-                Assert.False(app.Get<bool>("connecting_thread"));
+                Assert.False(app.Get<bool>("connected"));
                 Assert.Equal("Not Connected", app.Get<Label>("lbl365Connect").Text);
             }
         }
