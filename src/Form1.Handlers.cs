@@ -547,7 +547,7 @@ namespace OutlookBatchMigration
                          objectListView1.ClearObjects();
 
                         this.textBox1.Text = jobname;
-                        DataTable mappingtalbetemp = new DataTable();
+                        DataTable mappingTable = new DataTable();
 
 
                         SQLiteCommand myCommand = sqlite_conn.CreateCommand();
@@ -557,9 +557,9 @@ namespace OutlookBatchMigration
 
                        
 
-                        mappingtalbetemp.Load(reader);
+                        mappingTable.Load(reader);
 
-                        foreach (DataRow row in mappingtalbetemp.Rows)
+                        foreach (DataRow row in mappingTable.Rows)
                         {
                             sourceFileList item = new sourceFileList();
 
@@ -593,16 +593,16 @@ namespace OutlookBatchMigration
                             {
                                 item.applyfilter = true;
 
-                                DataTable mapping_folderlist_talb = new DataTable();
+                                DataTable folderTable = new DataTable();
                                 SQLiteCommand myCommandFolder = sqlite_conn.CreateCommand();
                                 myCommandFolder.CommandText = "select * from FOLDERLIST where JOBNAME=@jobname and PSTFILE=@pstfile";
                                 myCommandFolder.Parameters.AddWithValue("@jobname", jobname);
                                 myCommandFolder.Parameters.AddWithValue("@pstfile", item.FilePath ?? "");
                                 SQLiteDataReader readerfolder = myCommandFolder.ExecuteReader();
-                                mapping_folderlist_talb.Load(readerfolder);
-                                List<clsFolderList> foldrlist = new List<clsFolderList>();
+                                folderTable.Load(readerfolder);
+                                List<clsFolderList> folderList = new List<clsFolderList>();
 
-                                foreach (DataRow rowfolder in mapping_folderlist_talb.Rows)
+                                foreach (DataRow rowfolder in folderTable.Rows)
                                 {
                                     clsFolderList clsfoldernew = new clsFolderList();
                                     clsfoldernew.folderPath = rowfolder["FOLDERPATH"].ToString();
@@ -618,10 +618,10 @@ namespace OutlookBatchMigration
                                     // int.Parse throws if ItemCount is empty or not a number, and
                                     // nothing in this handler catches it.
                                     clsfoldernew.itemCount = int.Parse(rowfolder["ItemCount"].ToString());
-                                    foldrlist.Add(clsfoldernew);
+                                    folderList.Add(clsfoldernew);
                                 }
 
-                                item.Folder = foldrlist;
+                                item.Folder = folderList;
                             }
 
                             if (row["datefilter"].ToString() == "False")
