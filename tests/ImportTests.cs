@@ -180,19 +180,20 @@ namespace OutlookBatchMigration.Tests
             {
                 app.AddPst(Mailbox + ".pst", string.Concat(Enumerable.Range(1, 20).Select(i => "<folder name='F" + i + "' class='IPF.Note'>" + Messages(10) + "</folder>")));
                 bool aborted = false;
-
-                app.Import(() =>
+                // Abort is pressed while the first mail of F1 is being saved.
+                app.Get<Label>("prstatus").TextChanged += (sender, e) =>
                 {
-                    if (!aborted && Directory.Exists(Root(app, "F1")) && Directory.GetFiles(Root(app, "F1"), "*.xml").Length > 0)
+                    if (!aborted && app.Get<Label>("prstatus").Text.Contains("Saving Message 1/"))
                     {
                         app.Click("button10_Click");
                         aborted = true;
                     }
-                    return aborted;
-                });
+                };
+
+                app.Import(() => aborted);
 
                 int uploaded = Directory.GetDirectories(Root(app)).Sum(d => Directory.GetFiles(d, "*.xml").Length);
-                Assert.InRange(uploaded, 1, 199);
+                Assert.Equal(1, uploaded);
                 Assert.Equal("COMPLETED", app.Rows("select JOBSTATUS from JOB").Rows[0][0]);
                 Assert.Equal("PROCESSING", app.Rows("select STATUS from MAPPINGTABLE").Rows[0][0]);
                 Assert.Equal("Loading", app.Rows("select STATUS from SAVELOG where FOLDERPATH='F1'").Rows[0][0]);
