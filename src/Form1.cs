@@ -393,9 +393,6 @@ namespace OutlookBatchMigration
                     {
                         try
                         {
-                            string node = directory.Substring(directory.LastIndexOf('\\') + 1,
-                                                                       directory.Length - directory.LastIndexOf('\\') - 1);
-
 
                             DirectoryInfo d = new DirectoryInfo(directory);
 

@@ -92,7 +92,7 @@ private FolderId CreateFolder(string folderPath, string FolderType, string userm
                     // back to the main mailbox root.
                     folderId = new FolderId(WellKnownFolderName.ArchiveMsgFolderRoot, usermailbox);
 
-                    var findFolderResults = exservices.FindFolders(folderId, new FolderView(Int32.MaxValue));
+                    exservices.FindFolders(folderId, new FolderView(Int32.MaxValue));
 
 
                 }
@@ -100,7 +100,7 @@ private FolderId CreateFolder(string folderPath, string FolderType, string userm
                 {
                     folderId = new FolderId(WellKnownFolderName.MsgFolderRoot, usermailbox);
 
-                    var findFolderResults = exservices.FindFolders(folderId, new FolderView(Int32.MaxValue));
+                    exservices.FindFolders(folderId, new FolderView(Int32.MaxValue));
 
                 }
             }
