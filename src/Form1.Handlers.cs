@@ -653,6 +653,7 @@ namespace OutlookBatchMigration
                                 objectListView1.AddObject(item);
 
                         }
+                        panel6.Enabled = sourceFileListData.Count > 0;
 
                             
 

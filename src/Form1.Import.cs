@@ -780,6 +780,15 @@ namespace OutlookBatchMigration
 						{
 						}
 					}
+					// The row is redrawn once its final status is set.
+					if (objectListView1.InvokeRequired)
+					{
+						objectListView1.Invoke(new MethodInvoker(delegate { objectListView1.RefreshObject(sourceFL); }));
+					}
+					else
+					{
+						objectListView1.RefreshObject(sourceFL);
+					}
 				}
 				// The job is marked COMPLETED even when individual files ended with an error
 				// status. Per-file state lives in MAPPINGTABLE.

@@ -266,6 +266,7 @@ namespace OutlookBatchMigration
                         objectListView1.AddObject(NodeData);
                         objectListView1.SelectedObject = NodeData;
                         sourceFileListData.Add(NodeData);
+                        panel6.Enabled = sourceFileListData.Count > 0;
 
                         
                         // Mapping runs after the row is shown, so RefreshObject is needed to
@@ -302,6 +303,7 @@ namespace OutlookBatchMigration
                         // Only files directly inside the chosen folder are listed. Subfolders are
                         // not walked here.
                         ListDirectory(sourcePath);
+                        panel6.Enabled = sourceFileListData.Count > 0;
                         ColumnMapping();
                     }
                     catch (Exception em)

@@ -55,12 +55,25 @@ namespace OutlookBatchMigration.Tests
                 Assert.Single(data);
                 Assert.EndsWith("b.pst", Assert.Single(list.Items.Cast<ListViewItem>()).Text);
                 Assert.True(app.Get<Panel>("panel6").Enabled);
+                app.Get<TextBox>("textBox1").Text = "KEEP01";
+                app.Click("button9_Click");
 
                 app.Click("button4_Click");
 
                 Assert.Empty(app.Get<List<sourceFileList>>("sourceFileListData"));
                 Assert.Empty(list.Items);
                 Assert.False(app.Get<Panel>("panel6").Enabled);
+
+                // The saved job's file is listed again by Open pending job.
+                Dialogs.WhenShown<LoadingExistDataTabel>(d => Priv.Get<ObjectListView>(d, "objectListView1").Items.Count > 0, dialog =>
+                {
+                    Priv.Get<ObjectListView>(dialog, "objectListView1").Items[0].Selected = true;
+                    Priv.Click(dialog, "buttonNext_Click");
+                });
+                app.Click("button12_Click");
+
+                Assert.EndsWith("b.pst", Assert.Single(list.Items.Cast<ListViewItem>()).Text);
+                Assert.True(app.Get<Panel>("panel6").Enabled);
             }
         }
     }

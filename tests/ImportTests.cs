@@ -78,6 +78,7 @@ namespace OutlookBatchMigration.Tests
 
                 Assert.Equal("Completed", app.Get<Button>("button11").Text);
                 Assert.Equal("Saving Completed Successfully", app.Get<Label>("prstatus").Text);
+                Assert.Equal("COMPLETED", app.Get<ListView>("objectListView1").Items[0].SubItems[2].Text);
                 Assert.Equal("IPF.Contact", File.ReadAllText(Path.Combine(Root(app, "Contacts"), ".folderclass")));
                 Assert.Equal("IPF.Note", File.ReadAllText(Path.Combine(Root(app, "Inbox/Projects"), ".folderclass")));
 
